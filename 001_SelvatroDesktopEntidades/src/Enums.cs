@@ -1,0 +1,24 @@
+namespace Selvatro.Desktop.Entidades;
+
+public enum TipoControle
+{
+    /// <summary>
+    /// None is the default value, so an unassigned control reads as None.
+    /// </summary>
+    None,
+    Carga,
+    Descarga,
+    CoilImagem,
+    Acionador,
+    RegisterEmTexto,
+    Toggle,
+    Button
+}
+
+public enum CimentoDirecao
+{
+    /// <summary>
+    /// CENTRO is the default value of this enum.
+    /// </summary>
+    CENTRO, ESQUERDA, DIREITA
+}
