@@ -8,6 +8,7 @@ namespace AlsaDex.Installer.Entidades
         None = 0,
         Service,
         Desktop,
-        Middleware
+        Middleware,
+        Integrador = Middleware
     }
 }

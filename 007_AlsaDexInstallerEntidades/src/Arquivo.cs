@@ -140,7 +140,7 @@ namespace AlsaDex.Installer.Entidades
                     return false;
                 }
 
-                return arquivoVersion > thisVersion;
+                return thisVersion > arquivoVersion;
             } 
             catch
             {

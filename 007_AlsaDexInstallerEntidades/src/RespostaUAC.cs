@@ -1,0 +1,9 @@
+namespace AlsaDex.Installer.Entidades
+{
+    /// <summary>
+    /// Reply of the elevated helper to one request.
+    /// </summary>
+    public class RespostaUAC
+    {
+    }
+}
