@@ -244,7 +244,7 @@ public partial class BalancaBase : CLPBalanca, IBalanca {
   /// so each load is cloned on its own and attached through dynamic, because the static type of the
   /// result is object.
   /// </summary>
-  public override IBalanca Clone() {
+  public new IBalanca Clone() {
     var retorno = Conversores.FromJson(Conversores.ToJsonUtf8(this), GetType());
     ((dynamic)retorno).Cargas = Cargas.Select(x => x.Clone()).ToList();
     return (IBalanca)retorno;

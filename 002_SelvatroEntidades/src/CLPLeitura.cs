@@ -166,11 +166,11 @@ public class CLPLeitura : CLPPosicao, IAuto, IDescricao, IToString
     /// Copies the address through Variavel, so position and type are parsed again; this throws if
     /// Descricao or Variavel is null.
     /// </summary>
-    public override CLPLeitura Clone() => new()
+    public new CLPLeitura Clone() => new()
     {
         Auto = Auto,
         Descricao = Descricao.AsSpan().ToString(),
-        Valor = Valor != null ? new(Valor.Value) : null,
+        Valor = Valor != null ? Valor.Value : null,
         Variavel = Variavel.AsSpan().ToString()
     };
 }

@@ -204,7 +204,7 @@ public class CLPPosicao : IEquatable<CLPPosicao>, IToString, IClone<CLPPosicao>
     /// </summary>
     public virtual CLPPosicao Clone() => new()
     {
-        Valor = Valor != null ? new(Valor.Value) : null,
+        Valor = Valor != null ? Valor.Value : null,
         Variavel = Variavel.AsSpan().ToString()
     };
 }

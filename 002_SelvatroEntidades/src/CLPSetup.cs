@@ -26,10 +26,10 @@ public class CLPSetup : CLPPosicao, IAuto, IDescricao, IClone<CLPSetup>
             Auto = Auto,
             Grupo = Grupo,
             Descricao = Descricao.AsSpan().ToString(),
-            CasasDecimais = CasasDecimais != null ? new(CasasDecimais.Value) : null,
-            EnviarComProducao = EnviarComProducao != null ? new(EnviarComProducao.Value) : null,
-            PermitirUsuario = PermitirUsuario != null ? new(PermitirUsuario.Value) : null,
-            Valor = Valor != null ? new(Valor.Value) : null,
+            CasasDecimais = CasasDecimais != null ? CasasDecimais.Value : null,
+            EnviarComProducao = EnviarComProducao != null ? EnviarComProducao.Value : null,
+            PermitirUsuario = PermitirUsuario != null ? PermitirUsuario.Value : null,
+            Valor = Valor != null ? Valor.Value : null,
             Variavel = Variavel.AsSpan().ToString()
         };
         // An empty Opcoes dictionary is cloned as null, not as an empty dictionary.

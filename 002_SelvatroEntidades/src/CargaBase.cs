@@ -290,6 +290,11 @@ public class CargaBase : CLPCarga, ICarga
     }
 
     /// <summary>
+    /// ICarga's comparison: a load of another kind throws ArgumentException.
+    /// </summary>
+    public virtual bool AlgoDiferente(ICarga outra) => outra is CargaBase carga ? AlgoDiferente(carga) : throw new ArgumentException("Objeto estranho para comparar: " + outra.Descricao);
+
+    /// <summary>
     /// outra must not be null. Settings are compared first and then the base addresses, and the
     /// first difference returns true.
     /// </summary>
@@ -589,7 +594,7 @@ public class CargaBase : CLPCarga, ICarga
     /// This is a JSON round trip into the runtime type. JsonIgnore members (cycles, Producao,
     /// Balanca, Stopwatch) come back as defaults or null in the clone.
     /// </summary>
-    public override ICarga Clone()
+    public new ICarga Clone()
     {
         var json = Conversores.ToJsonUtf8(this).FromJson(GetType());
         return json;

@@ -207,7 +207,7 @@ namespace Selvatro.Entidades
         /// Deep copy by JSON round trip using the runtime type, so subclasses clone as themselves.
         /// Members the serializer skips are not carried over.
         /// </summary>
-        public override Esteira Clone()
+        public new Esteira Clone()
         {
             byte[] str = Conversores.ToJsonUtf8(
             this           // objeto a ser serializado

@@ -315,7 +315,7 @@ namespace Selvatro.Entidades
         /// Same JSON-based copy as the base class. The private alarm and reading lists are not
         /// carried over, and EmErro and the read-only state come back at their defaults.
         /// </summary>
-        public override Misturador Clone()
+        public new Misturador Clone()
         {
             dynamic? jm = Conversores.FromJson(Conversores.ToJsonUtf8(this), base.GetType());
             return jm;

@@ -3,14 +3,6 @@ using Seldabex.Tools;
 
 namespace Selvatro.Entidades
 {
-    public interface ICPFouCNPJ
-    {
-        /// <summary>
-        /// CPF ou CNPJ do Motorista
-        /// </summary>
-        string CPFouCNPJ { get; set; }
-    }
-
     [POCOtoDB(Tipo = POCOType.CadastroPessoas)]
     public class Motorista : Enderecos, ICPFouCNPJ, IObservacao
     {

@@ -39,6 +39,10 @@ public class ProducaoBalanca : Basico, IToString, IProducaoControle, IAuto
     [BDIgnorar]
     [JsonIgnore]
     public IBalanca? Balanca { get; set; }
+
+    ICarga IProducaoControle.CaixaSilo { get; set; }
+
+    CargaBase IProducaoControle.Carga { get => ((IProducaoControle)this).CaixaSilo.ToCargaBase(); set => ((IProducaoControle)this).CaixaSilo = value; }
     
     [BDIgnorar]
     [JsonIgnore]

@@ -3,16 +3,6 @@ namespace Selvatro.Entidades;
 using System.ComponentModel;
 using Seldabex.Tools;
 
-public enum TipoMovimento
-{
-    [Description("")]
-    NONE = 0
-    , [Description("Fuga S.T.")]
-    FUGAST = 1
-    , [Description("Fuga C.A.")]
-    FUGACA = 2
-}
-
 /// <summary>
 /// Produto do produzido na balança.
 /// </summary>
