@@ -21,6 +21,10 @@ namespace Selvatro.Entidades
         /// </summary>
         UPDATE = 9,
         AKNOWLEDGE = 10,
+        Perfil = 11,
+        Identidade = 12,
+        Desconhecido = 13,
+        Consultar = 14,
     }
 
     /// <summary>
