@@ -20,5 +20,10 @@ public enum CimentoDirecao
     /// <summary>
     /// CENTRO is the default value of this enum.
     /// </summary>
-    CENTRO, ESQUERDA, DIREITA
+    CENTRO, ESQUERDA, DIREITA,
+
+    /// <summary>
+    /// Names used by the controls: gravity is the centre outlet.
+    /// </summary>
+    Gravidade = CENTRO, Esquerda = ESQUERDA, Left = ESQUERDA, Direita = DIREITA, Right = DIREITA
 }

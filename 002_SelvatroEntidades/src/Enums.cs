@@ -21,6 +21,15 @@ namespace Selvatro.Entidades
         /// </summary>
         UPDATE = 9,
         AKNOWLEDGE = 10,
+
+        /// <summary>
+        /// Other names the clients and controls use: a CLPPosicao written to the CLP is SEND, and
+        /// the identity handshake carries NONE.
+        /// </summary>
+        Write = SEND, Escrever = SEND, Atualizar = SEND, Command = SEND, ENVIAR_COMANDO = SEND, ESCREVE = SEND,
+        Position = SEND, UpdateCLP = SEND, WriteCLP = SEND, EnviarComando = SEND, Configurar = SEND, Definir = SEND,
+        posicionar = SEND, Consultar = SEND,
+        Perfil = NONE, Identidade = NONE, Desconhecido = NONE,
     }
 
     /// <summary>

@@ -28,5 +28,11 @@ namespace Selvatro.Entidades
 
         [Description("Aditivo")]
         ADITIVO = 5,
+
+        /// <summary>
+        /// Short and display names used by the controls, same values.
+        /// </summary>
+        AG = AGREGADO_GRAUDO, AM = AGREGADO_MIUDO, CIM = CIMENTO, H2O = AGUA, AD = ADITIVO,
+        Agregado = AGREGADO_GRAUDO, Cimento = CIMENTO, ÁGUA = AGUA, Aditivo = ADITIVO,
     }
 }

@@ -21,5 +21,11 @@ namespace Selvatro.Entidades
 
         [Description("Master - Automação")]
         MASTER = 3,
+
+        /// <summary>
+        /// Names used by the controls: the scale operator, and the view-only level.
+        /// </summary>
+        Operador = BALANCEIRO,
+        Nenhum = NONE, SemAcesso = NONE, All = NONE,
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Seldabex.Tools enum helpers (the maker's library, not to be had).
 using System.ComponentModel;
+using System.Reflection;
 
 namespace Seldabex.Tools
 {
@@ -25,9 +26,10 @@ namespace Seldabex.Tools
         public static string GetDescription(this Enum valor)
         {
             if (valor == null) return string.Empty;
-            var campo = valor.GetType().GetField(valor.ToString());
+            // The first field declared with this value, so a later alias shows the original's text.
+            var campo = valor.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => Equals(f.GetValue(null), valor));
             var descricao = campo?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
-            return descricao?.Description ?? valor.ToString();
+            return descricao?.Description ?? campo?.Name ?? valor.ToString();
         }
 
         public static List<EnumDisplay> ToDisplay<TEnum>() where TEnum : Enum
