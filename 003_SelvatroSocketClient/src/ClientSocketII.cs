@@ -822,6 +822,7 @@ namespace Selvatro.SocketClient
         private async Task ClientConnect()
         {
             if (cts.IsCancellationRequested) return;
+            _timer.Start();
             if (Socket == null || !IsActive) SocketConfig();
             try
             {

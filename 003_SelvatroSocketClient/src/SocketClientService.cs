@@ -75,6 +75,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
 
     private void ClientSocketInicializa()
     {
+        var onSemComunicacao = _clientSocket?.OnSemComunicacao;
         // Unhooks and disconnects the previous ClientSocket, so it raises nothing into this
         // service afterwards.
         if (_clientSocket != null) ClientSocketFinaliza();
@@ -93,6 +94,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         _clientSocket.ErroEvent += Error;
         _clientSocket.ExceptionEvent += Error;
         _clientSocket.ConnectionFailedEvent += ConnectionFailedEventHandler;
+        _clientSocket.OnSemComunicacao = onSemComunicacao;
     }
 
     private void ConnectionFailedEventHandler()
@@ -100,8 +102,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         Message("Perda de conexão com o serviço");
     }
     /// <summary>
-    /// Not carried over when the ClientSocket is rebuilt. ClientSocketFinaliza clears it and
-    /// ClientSocketInicializa does not set it.
+    /// Carried over when the ClientSocket is rebuilt.
     /// </summary>
     public Func<DateTime, Task>? OnSemComunicacao
     {
@@ -157,17 +158,17 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         
         using (cts = new CancellationTokenSource())
         {
-            if (_clientSocket == null || _clientSocket.IsDisposed)
-            {
-                
-                ClientSocketInicializa();
-                Conectado = false;
-            }
             // Despite its name this holds milliseconds: the default of 20 seconds becomes 20000.
             var seconds = (int)_serverConfig.WaitForReconnectInSeconds.Value * 1000;
             Message($"Tempo entre tentativas de conexão e verificação de conexão: {_serverConfig.WaitForReconnectInSeconds} segundos");
             while (!cts.IsCancellationRequested)
             {
+                // A ClientSocket disposes itself when the server closes the connection: a new one is built.
+                if (_clientSocket == null || _clientSocket.IsDisposed)
+                {
+                    ClientSocketInicializa();
+                    Conectado = false;
+                }
                 try
                 {
                     

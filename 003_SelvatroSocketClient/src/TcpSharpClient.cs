@@ -99,6 +99,7 @@ namespace Selvatro.SocketClient
         }
         public void Desconecta()
         {
+            _timer.Stop();
             if (client != null)
             {
                 // Reconnect is turned off before disconnecting so the dropped client does not
@@ -114,6 +115,8 @@ namespace Selvatro.SocketClient
                 client.OnDataReceived -= Client_OnDataReceived;
                 client.OnError -= Client_OnError;
                 client = null;
+                ultimoStatusConexao = false;
+                ConnectionChanged?.Invoke(false);
             }
         }
         /// <summary>

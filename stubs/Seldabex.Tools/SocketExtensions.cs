@@ -28,12 +28,18 @@ namespace Seldabex.Tools.Extensions
             }
         }
 
-        /// <summary>True while the peer holds the connection: readable with nothing to read means it closed.</summary>
+        /// <summary>
+        /// True while the peer holds the connection. Readable with nothing to read means it closed; that is
+        /// checked twice, since a pending receive may take the data between the poll and the count.
+        /// </summary>
         public static bool IsSocketConnected(this Socket socket)
         {
             try
             {
-                return socket != null && socket.Connected && !(socket.Poll(1000, SelectMode.SelectRead) && socket.Available == 0);
+                if (socket == null || !socket.Connected) return false;
+                for (int i = 0; i < 2; i++)
+                    if (!socket.Poll(1000, SelectMode.SelectRead) || socket.Available > 0) return true;
+                return false;
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
             {
@@ -42,8 +48,9 @@ namespace Seldabex.Tools.Extensions
         }
 
         /// <summary>
-        /// Turns TCP keep-alive on: first probe after time seconds idle, then every interval seconds, giving up
-        /// after retries probes (Linux caps it at 127). Options the platform refuses are left as they are.
+        /// Turns TCP keep-alive on: first probe after time seconds idle, then every interval seconds. The
+        /// number of probes (retries) is left to the system: net48 has no option for it. Values the platform
+        /// refuses are left as they are.
         /// </summary>
         public static void SetKeepAlive(this Socket socket, uint time, uint interval, uint retries)
         {
@@ -55,14 +62,6 @@ namespace Seldabex.Tools.Extensions
             try
             {
                 socket.IOControl(IOControlCode.KeepAliveValues, valores, null);
-            }
-            catch (Exception e) when (e is SocketException || e is NotSupportedException || e is PlatformNotSupportedException)
-            {
-            }
-            try
-            {
-                // TCP_KEEPCNT (TcpKeepAliveRetryCount); Linux refuses more than 127.
-                socket.SetSocketOption(SocketOptionLevel.Tcp, (SocketOptionName)16, (int)Math.Min(retries, 127u));
             }
             catch (Exception e) when (e is SocketException || e is NotSupportedException || e is PlatformNotSupportedException)
             {
