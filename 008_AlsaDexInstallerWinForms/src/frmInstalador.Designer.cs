@@ -1139,6 +1139,7 @@ namespace AlsaDex.Installer.WinForms
             MouseDown += Form_MouseDown;
             MouseMove += Form_MouseMove;
             MouseUp += Form_MouseUp;
+            FormClosing += frmInstalador_FormClosing;
             Controls.SetChildIndex(lblTitle, 0);
             Controls.SetChildIndex(btnClose, 0);
             Controls.SetChildIndex(pnlServico, 0);

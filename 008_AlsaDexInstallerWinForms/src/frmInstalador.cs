@@ -13,7 +13,7 @@ namespace AlsaDex.Installer.WinForms
     public partial class frmInstalador : SelvatroFormRounded
     {
         /// <summary>
-        /// Nothing in this class assigns files, so every path that needs it checks for null first
+        /// The constructor creates files; every path that needs it still checks for null first
         /// and reports through the message label instead of throwing.
         /// </summary>
         private BLLFiles files;
@@ -37,6 +37,10 @@ namespace AlsaDex.Installer.WinForms
             repoConfigService = new RepoConfigService();
             repoConfigDesktop = new RepoConfigDesktop();
             repoConfigIntegrador = new RepoConfigIntegrador();
+
+            files = new BLLFiles(new ConfiguracoesBLL().Get() ?? new ConfiguracoesAPI());
+            files.MessageEvent += MessageLabel;
+            files.ErroEvent += MessageLabel;
 
             this.Shown += OnFirstShow;
         }
