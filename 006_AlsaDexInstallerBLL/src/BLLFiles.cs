@@ -165,6 +165,7 @@ namespace AlsaDex.Installer.BLL
 
         public void Dispose()
         {
+            uac?.Dispose();
             api.MessageEvent -= Message;
             api.ErroEvent -= Error;
             api.ExceptionEvent -= Error;
