@@ -56,7 +56,7 @@ public class CLPPosicao : IEquatable<CLPPosicao>, IToString, IClone<CLPPosicao>
 
                 // Removes every M, W and F and parses the remaining digits. Example: "MW12" gives
                 // 12. Up to 5 digits, so the range is 0..99999.
-                if (!int.TryParse(_variavel.ToUpper().Replace("M", string.Empty).Replace("W", string.Empty).Replace("F", string.Empty), out _posicao))
+                if (!IsCLPVariable(_variavel) || !int.TryParse(_variavel.ToUpper().Replace("M", string.Empty).Replace("W", string.Empty).Replace("F", string.Empty), out _posicao))
                     _posicao = -1;
             }
         }
