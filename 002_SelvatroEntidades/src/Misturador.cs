@@ -231,6 +231,19 @@ namespace Selvatro.Entidades
                     Descricao = $"{this.Descricao}: Coil de final de carga do Misturador",
                     Variavel = $"M{this.CoilFinalCarga}"
                 });
+            // Atualize_se reads these two as MassaPronta and ComandoAbrirComporta.
+            if (this.CoilMassaPronta != null)
+                leitura.Add(new CLPLeitura()
+                {
+                    Descricao = $"{this.Descricao}: Coil de massa pronta",
+                    Variavel = $"M{this.CoilMassaPronta}"
+                });
+            if (this.CoilAbrirComporta != null)
+                leitura.Add(new CLPLeitura()
+                {
+                    Descricao = $"{this.Descricao}: Coil de pedido para abrir a comporta",
+                    Variavel = $"M{this.CoilAbrirComporta}"
+                });
             if (this.CoilPulmaoCheio != null)
                 leitura.Add(new CLPLeitura()
                 {

@@ -86,8 +86,12 @@ namespace AlsaDex.Tests.Entidades
             Assert.Equal(new[] { "MW5", "M181" }, esteira.CLPLeituras().Select(l => l.Variavel));
             Assert.Equal(new[] { "MW30: 12" }, esteira.CLPSetups().Select(p => p.ToString()));
 
-            var mix = new Misturador { CoilLigado = 3, CoilFechada = 0, RegisterRepeticoes = 8, ConfigTempoMisturaFinal = new CLPPosicao("MW50", 30), TipoComporta = new CLPPosicao("MW51") };
-            Assert.Equal(new[] { "MW8", "M3" }, mix.CLPLeituras().Select(l => l.Variavel));
+            var mix = new Misturador { CoilLigado = 3, CoilFechada = 0, RegisterRepeticoes = 8, CoilMassaPronta = 4, ConfigTempoMisturaFinal = new CLPPosicao("MW50", 30), TipoComporta = new CLPPosicao("MW51") };
+            Assert.Equal(new[] { "MW8", "M3", "M4" }, mix.CLPLeituras().Select(l => l.Variavel));
+            var lidas = mix.CLPLeituras().ToList();
+            lidas.ForEach(l => l.Valor = 1);
+            mix.Atualize_se(lidas);
+            Assert.Equal((true, 1), (mix.MassaPronta, mix.RepeticoesCLP));
             Assert.Equal(new[] { "MW50: 30" }, mix.CLPSetups().Select(p => p.ToString()));
         }
 
