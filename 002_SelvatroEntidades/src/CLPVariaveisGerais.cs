@@ -158,6 +158,7 @@ namespace Selvatro.Entidades
             Towgo = CLPLeitura.CLPPosicaoValor(Towgo);
             AgregadoEmCarga = CLPLeitura.CLPPosicaoValor(AgregadoEmCarga);
             TowgoHabilitaCiclos = CLPLeitura.CLPPosicaoValor(TowgoHabilitaCiclos);
+            HabilitaCiclos = CLPLeitura.CLPPosicaoValor(HabilitaCiclos);
             SiloCimento = CLPLeitura.CLPPosicaoValor(SiloCimento);
             HabilitaEscolhaCimento = CLPLeitura.CLPPosicaoValor(HabilitaEscolhaCimento);
             MetrosCubicosAcumulador = CLPLeitura.CLPPosicaoValor(MetrosCubicosAcumulador);

@@ -44,6 +44,9 @@ namespace AlsaDex.Tests.Entidades
             Assert.Equal(12.5m, CLPLeitura.CLPPosicaoValor(new CLPPosicao("MF100")).Valor);
             Assert.Equal(-1m, CLPLeitura.CLPPosicaoValor(new CLPPosicao("MW1")).Valor);
             Assert.Equal(-1, CLPLeitura.Leituras.Register(1));
+            var gerais = new CLPVariaveisGerais { HabilitaCiclos = new CLPPosicao("M3"), Emergencia = new CLPPosicao("MW2") };
+            gerais.Atualize_se();
+            Assert.Equal((1m, 32767m), (gerais.HabilitaCiclos.Valor, gerais.Emergencia.Valor));
 
             short[] words = IModbusConexao.ToModbusWords(-3.25f);
             Assert.Equal(-3.25f, IModbusConexao.MF(words[0], words[1]));
