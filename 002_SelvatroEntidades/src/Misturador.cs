@@ -231,6 +231,19 @@ namespace Selvatro.Entidades
                     Descricao = $"{this.Descricao}: Coil de final de carga do Misturador",
                     Variavel = $"M{this.CoilFinalCarga}"
                 });
+            // Atualize_se reads these two as MassaPronta and ComandoAbrirComporta.
+            if (this.CoilMassaPronta != null)
+                leitura.Add(new CLPLeitura()
+                {
+                    Descricao = $"{this.Descricao}: Coil de massa pronta",
+                    Variavel = $"M{this.CoilMassaPronta}"
+                });
+            if (this.CoilAbrirComporta != null)
+                leitura.Add(new CLPLeitura()
+                {
+                    Descricao = $"{this.Descricao}: Coil de pedido para abrir a comporta",
+                    Variavel = $"M{this.CoilAbrirComporta}"
+                });
             if (this.CoilPulmaoCheio != null)
                 leitura.Add(new CLPLeitura()
                 {
@@ -315,7 +328,7 @@ namespace Selvatro.Entidades
         /// Same JSON-based copy as the base class. The private alarm and reading lists are not
         /// carried over, and EmErro and the read-only state come back at their defaults.
         /// </summary>
-        public override Misturador Clone()
+        public new Misturador Clone()
         {
             dynamic? jm = Conversores.FromJson(Conversores.ToJsonUtf8(this), base.GetType());
             return jm;
