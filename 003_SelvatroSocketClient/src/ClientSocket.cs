@@ -341,7 +341,7 @@ namespace Selvatro.SocketClient
                     erro.Data.Add("Recebido", recebido);
                 }
 
-                TrataReceivedException(erro);
+                Error(erro);
             }
 
             return ixFim;
@@ -362,7 +362,7 @@ namespace Selvatro.SocketClient
                     erro.Data.Add("Recebido", recebido);
                 }
 
-                TrataReceivedException(erro);
+                Error(erro);
             }
 
             return ixInicio;
@@ -401,7 +401,7 @@ namespace Selvatro.SocketClient
                         e.Data.Add("Recebido", recebidoString);
                     }
 
-                    TrataReceivedException(e);
+                    Error(e);
 
                     ixFim = FimDeObjeto(ixInicio);
                     if (ixFim <= 0)
@@ -710,7 +710,7 @@ namespace Selvatro.SocketClient
                     var recebidoString = Encoding.UTF8.GetString(_received);
                     var e = new Exception("Não foi possível identificar tamanho da informação a ser recebida");
                     e.Data.Add("Recebido", recebidoString);
-                    TrataReceivedException(e);
+                    Error(e);
                     return;
                 }
             }

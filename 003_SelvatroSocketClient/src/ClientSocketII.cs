@@ -759,7 +759,7 @@ namespace Selvatro.SocketClient
 
             // tentativas is reset only by the timer once data arrives again, so a later drop keeps
             // counting from where the previous loop stopped.
-            while (tentativas < maxTentativas)
+            while (tentativas < maxTentativas && !cts.IsCancellationRequested)
             {
                 try
                 {

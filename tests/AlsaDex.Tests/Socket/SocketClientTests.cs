@@ -68,7 +68,7 @@ namespace AlsaDex.Tests.Socket
             Assert.True(await Sessao.Espera(() => sessao.Mudancas.Contains(true)));
             sessao.Cliente.Desconecta();
             Assert.False(sessao.Cliente.Conectado);
-            Assert.True(sessao.Mudancas.Contains(false));
+            Assert.Contains(false, sessao.Mudancas);
             Assert.True(await Sessao.Espera(() => sessao.Servico.Conexoes.Length == 0));
         }
 
