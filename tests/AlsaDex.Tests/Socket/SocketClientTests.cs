@@ -85,6 +85,17 @@ namespace AlsaDex.Tests.Socket
             Assert.True(await Sessao.Espera(() => sessao.Recebidos.Any(r => r.ID == enviado?.ID && r.Ok == true)));
         }
 
+        [Theory]
+        [MemberData(nameof(Sessao.Tipos), MemberType = typeof(Sessao))]
+        public async Task ClientStartComConfig_PassaParaOutroServico(string tipo)
+        {
+            using var sessao = await new Sessao(tipo).Identifica();
+            using var outro = new ServicoPlanta(0);
+            outro.Start();
+            sessao.Cliente.ClientStart(new SocketConfigUnidade { Host = "127.0.0.1", Port = outro.Porta, MaxAttemptsToConnect = 10, AttemptsUntilWait = 10, WaitForReconnectInSeconds = 1 });
+            Assert.True(await Sessao.Espera(() => outro.Conexoes.Any(c => c.Identidade?.NomeCliente == "Teste") && sessao.Servico.Conexoes.Length == 0));
+        }
+
         [Fact]
         public async Task SemComunicacao_AvisaAposSilencio()
         {
