@@ -269,7 +269,7 @@ namespace Selvatro.AlsaDex.Controls
                     break;
             }
 
-            TextRenderer.DrawText(e, Text, Font, rectText, ForeColor, tff);
+            TextRenderer.DrawText(e.Graphics, Text, Font, rectText, ForeColor, tff);
         }
 
         private (Bitmap, Point[]) DrawCheckMarkBitmap()
