@@ -115,6 +115,8 @@ namespace Selvatro.AlsaDex.Controls
 
         private async void MyComboBoxII_DropDown(object? sender, EventArgs e)
         {
+            // The list's window procedure is swapped through user32, which only Windows has.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             // The delay gives the list window time to be created before it is searched for; the
             // handler is async void, so exceptions here are not observed by the caller.
             await Task.Delay(100);

@@ -105,6 +105,21 @@ namespace Selvatro.AlsaDex.Controls
                 Font = new Font(Font.FontFamily, Math.Max(tamanho, MinimumFontSize), Font.Style, GraphicsUnit.Pixel);
         }
 
+        /// <summary>
+        /// The text's own size plus Padding, within MinimumSize/MaximumSize (Mono's Label would wrap
+        /// an AutoSize text at MinimumSize.Width).
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            if (!AutoSize) return base.GetPreferredSize(proposedSize);
+            var texto = TextRenderer.MeasureText(Text ?? string.Empty, Font);
+            int largura = Math.Max(MinimumSize.Width, texto.Width + Padding.Horizontal);
+            int altura = Math.Max(MinimumSize.Height, texto.Height + Padding.Vertical);
+            if (MaximumSize.Width > 0) largura = Math.Min(largura, MaximumSize.Width);
+            if (MaximumSize.Height > 0) altura = Math.Min(altura, MaximumSize.Height);
+            return new Size(largura, altura);
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);

@@ -21,7 +21,6 @@ namespace AlsaDex.Installer.WinForms
                 // before any window or host is created.
                 ConfiguracoesIniciais();
                 Application.EnableVisualStyles();
-                Application.SetHighDpiMode(HighDpiMode.PerMonitorV2);
                 Application.SetCompatibleTextRenderingDefault(false);
                 FormUtils.SetDefaultIcon();
                 Application.Run(CreateHostBuilder(null).Build().Services.GetRequiredService<frmInstalador>());

@@ -33,7 +33,8 @@ namespace AlsaDex.Installer.WinForms
 
         private void LoadConfigs()
         {
-            this.configuracoes = this.configuracoesBLL.Get();
+            // On a first run there is no ConfiguracoesAPI.json yet: the defaults are shown.
+            this.configuracoes = this.configuracoesBLL.Get() ?? new ConfiguracoesAPI();
 
             if (this.configuracoes == null)
             {
@@ -71,7 +72,8 @@ namespace AlsaDex.Installer.WinForms
         {
             try
             {
-                var regKey = Registry.CurrentUser.OpenSubKey(registryKey, true);
+                // Creates the key where it is missing (Mono keeps a fresh HKCU in a file); opens it on Windows.
+                var regKey = Registry.CurrentUser.CreateSubKey(registryKey);
 
                 if (regKey is null)
                 {

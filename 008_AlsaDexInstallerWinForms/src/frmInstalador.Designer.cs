@@ -165,7 +165,6 @@ namespace AlsaDex.Installer.WinForms
             myLabel4.Font = new Font("Roboto", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
             myLabel4.Location = new Point(32, 39);
             myLabel4.Margin = new Padding(2, 2, 2, 2);
-            myLabel4.MinimumSize = new Size(20, 10);
             myLabel4.Name = "myLabel4";
             myLabel4.Padding = new Padding(2, 2, 2, 2);
             myLabel4.Size = new Size(73, 21);
@@ -517,7 +516,6 @@ namespace AlsaDex.Installer.WinForms
             myLabel1.Font = new Font("Roboto", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
             myLabel1.Location = new Point(32, 77);
             myLabel1.Margin = new Padding(2, 2, 2, 2);
-            myLabel1.MinimumSize = new Size(20, 10);
             myLabel1.Name = "myLabel1";
             myLabel1.Padding = new Padding(2, 2, 2, 2);
             myLabel1.Size = new Size(103, 21);
@@ -783,7 +781,6 @@ namespace AlsaDex.Installer.WinForms
             myLabel12.Font = new Font("Roboto", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
             myLabel12.Location = new Point(32, 39);
             myLabel12.Margin = new Padding(2, 2, 2, 2);
-            myLabel12.MinimumSize = new Size(20, 10);
             myLabel12.Name = "myLabel12";
             myLabel12.Padding = new Padding(2, 2, 2, 2);
             myLabel12.Size = new Size(73, 21);
@@ -1004,7 +1001,6 @@ namespace AlsaDex.Installer.WinForms
             myLabel19.Font = new Font("Roboto", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
             myLabel19.Location = new Point(32, 39);
             myLabel19.Margin = new Padding(2, 2, 2, 2);
-            myLabel19.MinimumSize = new Size(20, 10);
             myLabel19.Name = "myLabel19";
             myLabel19.Padding = new Padding(2, 2, 2, 2);
             myLabel19.Size = new Size(73, 21);

@@ -723,9 +723,9 @@ namespace AlsaDex.Installer.WinForms
         }
         private void txtListeningPort_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // KeyPress fires before the new character reaches the box, so this copies the text as
-            // it was before the key. The copy to both client port boxes happens only for values
-            // from 1 to 65534. Example: typing "7979" copies "797".
+            // KeyPress fires before the new character reaches the box, so the copy runs once the
+            // key is in. The copy to both client port boxes happens only for values from 1 to 65534.
+            if (e != null) { BeginInvoke(new Action(() => txtListeningPort_KeyPress(sender, null))); return; }
             if (int.TryParse(txtListeningPort.Text, out int val)
                 && val > 0
                 && val < 65535)

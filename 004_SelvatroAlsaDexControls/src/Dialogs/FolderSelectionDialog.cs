@@ -9,7 +9,7 @@ using Seldabex.Tools;
 
 namespace Selvatro.AlsaDex.Controls.Dialogs;
 
-using Form = Selvatro.Controles.SelvatroFormRounded;
+using Form = Selvatro.AlsaDex.Controls.SelvatroFormRounded;
 
 /// <summary>
 /// Lets the user pick a folder from a drive tree that loads lazily. SelectedPath is set only by a

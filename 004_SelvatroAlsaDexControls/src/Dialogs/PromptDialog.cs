@@ -1,17 +1,17 @@
 using System.Windows.Forms;
-using Selvatro.Controles;
+using Selvatro.AlsaDex.Controls;
 
 namespace Selvatro.AlsaDex.Controls.Dialogs;
 
-using Form = Selvatro.Controles.SelvatroFormRounded;
+using Form = Selvatro.AlsaDex.Controls.SelvatroFormRounded;
 
 public class PromptDialog : Form
 {
     private System.ComponentModel.IContainer components;
-    private Seldabex.Controls.MyButton btnOk;
-    private Seldabex.Controls.MyButton btnCancel;
+    private MyButton btnOk;
+    private MyButton btnCancel;
     private SelvatroTextBox txtPrompt;
-    private Seldabex.Controls.MyLabel lblTitle;
+    private MyLabel lblTitle;
 
     public string PromptText => txtPrompt.Text;
     /// <summary>
@@ -49,10 +49,10 @@ public class PromptDialog : Form
 
     private void InitializeComponent()
     {
-            this.btnOk = new Seldabex.Controls.MyButton();
-            this.btnCancel = new Seldabex.Controls.MyButton();
-            this.txtPrompt = new Selvatro.Controles.SelvatroTextBox();
-            lblTitle = new Seldabex.Controls.MyLabel();
+            this.btnOk = new MyButton();
+            this.btnCancel = new MyButton();
+            this.txtPrompt = new Selvatro.AlsaDex.Controls.SelvatroTextBox();
+            lblTitle = new MyLabel();
             ((System.ComponentModel.ISupportInitialize)(this.txtPrompt)).BeginInit();
             this.SuspendLayout();
             // 
