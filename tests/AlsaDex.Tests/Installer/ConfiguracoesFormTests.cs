@@ -26,18 +26,21 @@ namespace AlsaDex.Tests.Installer
         {
             using var pasta = new PastaTemporaria();
             File.Delete(Path.Combine(FileTools.ConfigFolder, "ConfiguracoesAPI.json"));
-            var form = Abre();
-            try
+            NaJanela(() =>
             {
-                var padrao = new ConfiguracoesAPI();
-                Assert.Equal(padrao.InstallerServiceDirectory, Campo<SelvatroTextBox>(form, "txtServiceFolder").Text);
-                Assert.Equal(padrao.InstallerMiddlewareDirectory, Campo<SelvatroTextBox>(form, "txtMiddlewareFolder").Text);
-                Assert.Equal(padrao.AtualizaServico, Campo<CheckBox>(form, "chkUpdateService").Checked);
-            }
-            finally
-            {
-                form.Close();
-            }
+                var form = Abre();
+                try
+                {
+                    var padrao = new ConfiguracoesAPI();
+                    Assert.Equal(padrao.InstallerServiceDirectory, Campo<SelvatroTextBox>(form, "txtServiceFolder").Text);
+                    Assert.Equal(padrao.InstallerMiddlewareDirectory, Campo<SelvatroTextBox>(form, "txtMiddlewareFolder").Text);
+                    Assert.Equal(padrao.AtualizaServico, Campo<CheckBox>(form, "chkUpdateService").Checked);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
 
         [Fact]
@@ -46,62 +49,68 @@ namespace AlsaDex.Tests.Installer
             using var pasta = new PastaTemporaria("http://127.0.0.1:9/");
             var escolhida = Path.Combine(pasta.Raiz, "Servico2");
             Directory.CreateDirectory(escolhida);
-            var form = Abre();
-            // The user picks the folder in the dialog that "..." opens and presses OK.
-            using var usuario = new System.Windows.Forms.Timer { Interval = 50 };
-            usuario.Tick += (s, e) =>
+            NaJanela(() =>
             {
-                var dialogo = Application.OpenForms.OfType<FolderSelectionDialog>().FirstOrDefault();
-                if (dialogo is null || !dialogo.Visible) return;
-                usuario.Stop();
-                var arvore = Campo<TreeView>(dialogo, "tvFolders");
-                var no = new TreeNode(escolhida) { Tag = escolhida };
-                arvore.Nodes.Add(no);
-                arvore.SelectedNode = no;
-                Chama(dialogo, "OkClick", Campo<Control>(dialogo, "btnOk"));
-            };
-            try
-            {
-                usuario.Start();
-                Chama(form, "EscolherPasta_Click", Campo<Control>(form, "btnServiceFolder"));
-                var atualiza = Campo<CheckBox>(form, "chkUpdateDesktop");
-                atualiza.Checked = !atualiza.Checked;
+                var form = Abre();
+                // The user picks the folder in the dialog that "..." opens and presses OK.
+                using var usuario = new System.Windows.Forms.Timer { Interval = 50 };
+                usuario.Tick += (s, e) =>
+                {
+                    var dialogo = Application.OpenForms.OfType<FolderSelectionDialog>().FirstOrDefault();
+                    if (dialogo is null || !dialogo.Visible) return;
+                    usuario.Stop();
+                    var arvore = Campo<TreeView>(dialogo, "tvFolders");
+                    var no = new TreeNode(escolhida) { Tag = escolhida };
+                    arvore.Nodes.Add(no);
+                    arvore.SelectedNode = no;
+                    Chama(dialogo, "OkClick", Campo<Control>(dialogo, "btnOk"));
+                };
+                try
+                {
+                    usuario.Start();
+                    Chama(form, "EscolherPasta_Click", Campo<Control>(form, "btnServiceFolder"));
+                    var atualiza = Campo<CheckBox>(form, "chkUpdateDesktop");
+                    atualiza.Checked = !atualiza.Checked;
 
-                Assert.Equal(escolhida, Campo<SelvatroTextBox>(form, "txtServiceFolder").Text);
-                var lido = new ConfiguracoesBLL().Get();
-                Assert.Equal(escolhida, lido.InstallerServiceDirectory);
-                Assert.Equal(atualiza.Checked, lido.AtualizaDesktop);
-                Assert.Equal(pasta.Configuracoes.InstallerDesktopDirectory, lido.InstallerDesktopDirectory);
-                Assert.Equal("http://127.0.0.1:9/", lido.BaseUri);
-            }
-            finally
-            {
-                form.Close();
-            }
+                    Assert.Equal(escolhida, Campo<SelvatroTextBox>(form, "txtServiceFolder").Text);
+                    var lido = new ConfiguracoesBLL().Get();
+                    Assert.Equal(escolhida, lido.InstallerServiceDirectory);
+                    Assert.Equal(atualiza.Checked, lido.AtualizaDesktop);
+                    Assert.Equal(pasta.Configuracoes.InstallerDesktopDirectory, lido.InstallerDesktopDirectory);
+                    Assert.Equal("http://127.0.0.1:9/", lido.BaseUri);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
 
         [Fact]
         public void IniciarComWindows_GravaEApagaAChaveRun()
         {
             using var pasta = new PastaTemporaria();
-            var form = Abre();
-            try
+            NaJanela(() =>
             {
-                var alternar = Campo<CheckBox>(form, "tglStartWithWindows");
-                alternar.Checked = true;
-                Chama(form, "tglStartWithWindows_Click", alternar);
-                using (var chave = Registry.CurrentUser.OpenSubKey(Run))
-                    Assert.Equal(Application.ExecutablePath, chave.GetValue("AlsaDex Installer"));
+                var form = Abre();
+                try
+                {
+                    var alternar = Campo<CheckBox>(form, "tglStartWithWindows");
+                    alternar.Checked = true;
+                    Chama(form, "tglStartWithWindows_Click", alternar);
+                    using (var chave = Registry.CurrentUser.OpenSubKey(Run))
+                        Assert.Equal(Application.ExecutablePath, chave.GetValue("AlsaDex Installer"));
 
-                alternar.Checked = false;
-                Chama(form, "tglStartWithWindows_Click", alternar);
-                using (var chave = Registry.CurrentUser.OpenSubKey(Run))
-                    Assert.Null(chave.GetValue("AlsaDex Installer"));
-            }
-            finally
-            {
-                form.Close();
-            }
+                    alternar.Checked = false;
+                    Chama(form, "tglStartWithWindows_Click", alternar);
+                    using (var chave = Registry.CurrentUser.OpenSubKey(Run))
+                        Assert.Null(chave.GetValue("AlsaDex Installer"));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
     }
 }

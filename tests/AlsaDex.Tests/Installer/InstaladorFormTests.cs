@@ -46,16 +46,19 @@ namespace AlsaDex.Tests.Installer
         {
             using var pasta = new PastaTemporaria(SemServidor);
             antes?.Invoke();
-            var form = new frmInstalador();
-            try
+            NaJanela(() =>
             {
-                MostraEEspera(form);
-                usa(form, pasta);
-            }
-            finally
-            {
-                Fecha(form);
-            }
+                var form = new frmInstalador();
+                try
+                {
+                    MostraEEspera(form);
+                    usa(form, pasta);
+                }
+                finally
+                {
+                    Fecha(form);
+                }
+            });
         }
 
         [Fact]
@@ -67,20 +70,23 @@ namespace AlsaDex.Tests.Installer
             SalvaConfiguracoes(5020, 8088, 9099);
 
             using var host = ((IHostBuilder)program.GetMethod("CreateHostBuilder").Invoke(null, [null])).Build();
-            var form = host.Services.GetRequiredService<frmInstalador>();
-            try
+            NaJanela(() =>
             {
-                MostraEEspera(form);
-                Assert.True(form.Visible);
-                Assert.Equal("127.0.0.1", Texto(form, "txtCLPAddress").Text);
-                Assert.Equal("5020", Texto(form, "txtCLPPort").Text);
-                Assert.Equal("8088", Texto(form, "txtServicePort").Text);
-                Assert.Equal("9099", Texto(form, "txtServicePort2").Text);
-            }
-            finally
-            {
-                Fecha(form);
-            }
+                var form = host.Services.GetRequiredService<frmInstalador>();
+                try
+                {
+                    MostraEEspera(form);
+                    Assert.True(form.Visible);
+                    Assert.Equal("127.0.0.1", Texto(form, "txtCLPAddress").Text);
+                    Assert.Equal("5020", Texto(form, "txtCLPPort").Text);
+                    Assert.Equal("8088", Texto(form, "txtServicePort").Text);
+                    Assert.Equal("9099", Texto(form, "txtServicePort2").Text);
+                }
+                finally
+                {
+                    Fecha(form);
+                }
+            });
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Selvatro.AlsaDex.Controls;
 
@@ -8,6 +10,37 @@ namespace AlsaDex.Tests.Installer
     public static class Janelas
     {
         const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static readonly BlockingCollection<Action> fila = [];
+
+        static Janelas()
+        {
+            var thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (var acao in fila.GetConsumingEnumerable()) acao();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>
+        /// Runs <paramref name="acao"/> on the one thread that holds every window of the tests, as a
+        /// program's UI thread would (the event list frmEventos, shared by all forms, lives there).
+        /// </summary>
+        public static void NaJanela(Action acao)
+        {
+            ExceptionDispatchInfo erro = null;
+            using var feito = new ManualResetEventSlim();
+            fila.Add(() =>
+            {
+                try { acao(); }
+                catch (Exception e) { erro = ExceptionDispatchInfo.Capture(e); }
+                finally { feito.Set(); }
+            });
+            feito.Wait();
+            erro?.Throw();
+        }
 
         public static T Campo<T>(object form, string nome) => (T)form.GetType().GetField(nome, Privado).GetValue(form);
 
@@ -33,7 +66,7 @@ namespace AlsaDex.Tests.Installer
             bool mostrado = false;
             form.Shown += (s, e) => mostrado = true;
             form.Show();
-            Assert.True(Espera(() => mostrado && !Campo<Control>(form, "pbGif").Visible));
+            Assert.True(Espera(() => mostrado && !Campo<Control>(form, "pbGif").Visible), $"mostrado {mostrado}, {Campo<Control>(form, "lblMsg").Text}");
         }
 
         /// <summary>
