@@ -112,7 +112,9 @@ namespace Selvatro.AlsaDex.Controls
             get => Visible;
             set
             {
-                if (InvokeRequired) Invoke(new Action(() => Visible = value));
+                // Without a handle Mono's InvokeRequired is false: the form tells the thread.
+                Control dono = IsHandleCreated ? this : TopLevelControl ?? this;
+                if (dono.InvokeRequired) dono.Invoke(new Action(() => Visible = value));
                 else Visible = value;
             }
         }
