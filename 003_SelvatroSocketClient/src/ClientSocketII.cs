@@ -205,6 +205,8 @@ namespace Selvatro.SocketClient
         public async Task HandleConnection()
         {
             bool shouldReconnect = false;
+            // The session's own source: ClientStart(config) may replace cts while this loop ends.
+            var sessao = cts;
             Message("Na escuta");
             try
             {
@@ -313,9 +315,9 @@ namespace Selvatro.SocketClient
             finally
             {
                 ConnectionChanged?.Invoke(IsActive);
-                // Reconnect unless cancellation was requested. A reset or aborted connection asks
-                // for it regardless.
-                if (shouldReconnect || !cts.IsCancellationRequested)
+                // Reconnect unless this session was cancelled (Desconecta), even after a reset or
+                // aborted connection.
+                if (!sessao.IsCancellationRequested)
                     await TentarReconectar();
                 else
                     Message("Desconectado");
