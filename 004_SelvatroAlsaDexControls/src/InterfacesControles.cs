@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Selvatro.Entidades;
 
 namespace Selvatro.AlsaDex.Controls
@@ -51,49 +50,5 @@ namespace Selvatro.AlsaDex.Controls
         bool SiloEscolhido { get; set; }
         bool PermiteEscolherSilo { get; set; }
         event EventHandler CimentoEscolhido;
-    }
-
-    public interface ITag
-    {
-        object? Tag { get; set; }
-    }
-
-    public interface IEnabled
-    {
-        bool Enabled { get; set; }
-    }
-
-    public interface IText
-    {
-        string Text { get; set; }
-    }
-
-    public interface IVisibleEx
-    {
-        bool VisibleEx { get; set; }
-    }
-
-    public interface IForm
-    {
-        bool IsDisposed { get; }
-    }
-
-    public interface IEmUso
-    {
-        bool EmUso { get; set; }
-    }
-
-    /// <summary>
-    /// Caixa de marcação (CheckBox ou RadioButton); quem não tem três estados usa o CheckState a partir de Checked.
-    /// </summary>
-    public interface ICheckBox : ITag
-    {
-        bool AutoCheck { get; set; }
-        bool Checked { get; set; }
-        CheckState CheckState
-        {
-            get => Checked ? CheckState.Checked : CheckState.Unchecked;
-            set => Checked = value != CheckState.Unchecked;
-        }
     }
 }
