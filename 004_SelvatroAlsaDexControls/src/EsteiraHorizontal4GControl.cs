@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Selvatro.Entidades;
 using Seldabex.Controls;
 using Seldabex.Tools;
-using static Selvatro.Entidades.Util;
 
 namespace Selvatro.AlsaDex.Controls
 {
@@ -141,7 +140,7 @@ namespace Selvatro.AlsaDex.Controls
             //Comando
             Integrador integrador = new Integrador
             {
-                Action = Acao.ESCREVE,
+                Action = Acao.SEND,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = "Comando para " + esteira.Descricao + ": " + (posicao.Valor == 1 ? "acionar" : "pausar")

@@ -1,7 +1,6 @@
 using System;
 using Seldabex.Tools;
 using Seldabex.Controls;
-using static Seldabex.Tools.TaskQueue;
 using Selvatro.Entidades;
 using Selvatro.Desktop.Entidades;
 using Selvatro.AlsaDex.Controls.Forms;
@@ -255,16 +254,16 @@ namespace Selvatro.AlsaDex.Controls
       };
       Integrador integrador = new Integrador
       {
-        Action = Acao.Atualizar,
+        Action = Acao.SEND,
         Type = typeof( CLPPosicao ).AssemblyQualifiedName,
-        ObjetoUtf8 = ToJsonUtf8( comando ),
+        ObjetoUtf8 = comando.ToJsonUtf8(),
         Message = $"Comando para {misturador.Descricao}: {( comando.Valor == 1 ? "pausar" : "continuar")}"
       };
 
       // A failed send is only logged as a warning with a 5000 delay. The pause image changes only
       // when a later snapshot reports the new state.
-      if( !await SelvatroForm.SendToService( integrador, consultar: false ) )
-        SelvatroForm.RegistraEvento( "Comando de pausa não foi enviado", nameof( ImgPause_Click ), icon: System.Windows.Forms.MessageBoxIcon.Warning, delay: 5000 );
+      if( !await SelvatroForm.SendToService( integrador, notificacao: false ) )
+        SelvatroForm.RegistraEvento( "Comando de pausa não foi enviado", nameof( ImgPause_Click ), icon: System.Windows.Forms.MessageBoxIcon.Warning, milisecondsToDisapear: 5000 );
     }
 
     #region Atualização das variáveis
@@ -331,13 +330,13 @@ namespace Selvatro.AlsaDex.Controls
       comando.Variavel = $"M{misturador.CoilAutomatico}";
       Integrador integrador = new Integrador
       {
-        Action = Acao.Atualizar,
+        Action = Acao.SEND,
         Type = typeof( CLPPosicao ).AssemblyQualifiedName,
-        ObjetoUtf8 = ToJsonUtf8( comando ),
+        ObjetoUtf8 = comando.ToJsonUtf8(),
         Message = $"Comando para {misturador.Descricao}: {( comando.Valor == 1 ? "ativar" : "desativar")} modo automático"
       };
 
-      if( !await SelvatroForm.SendToService( integrador, consultar: false ) )
+      if( !await SelvatroForm.SendToService( integrador, notificacao: false ) )
       {
         // Unlike the pause command, this failure interrupts the operator with a message box as
         // well as a message.

@@ -330,15 +330,17 @@ public class MyTextBox : Panel, IText, IEnabled, ITag
     [DefaultValue("")]
     public string PlaceholderText
     {
+        // Mono's TextBox has no PlaceholderText: the text is kept here.
         get
         {
-            return txt.PlaceholderText;
+            return placeholderText;
         }
         set
         {
-            txt.PlaceholderText = value;
+            placeholderText = value ?? string.Empty;
         }
     }
+    private string placeholderText = string.Empty;
 
     [AllowNull]
     [EditorBrowsable(EditorBrowsableState.Always)]

@@ -126,6 +126,6 @@ public class RJRadioButton : RadioButton
         }
 
         var foreColor = (Enabled ? ForeColor : SystemColors.GrayText);
-        TextRenderer.DrawText(e, Text, Font, rectText, foreColor, flags);
+        TextRenderer.DrawText(e.Graphics, Text, Font, rectText, foreColor, flags);
     }
 }

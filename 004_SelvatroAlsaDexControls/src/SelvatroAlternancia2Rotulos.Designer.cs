@@ -29,7 +29,7 @@ namespace Selvatro.AlsaDex.Controls
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.tglSelvatro = new Controls.SelvatroCheckBox();
+            this.tglSelvatro = new SelvatroCheckBox();
             this.leftLbl = new MyLabel();
             this.rightLbl = new MyLabel();
             this.SuspendLayout();

@@ -14,19 +14,19 @@ namespace Selvatro.AlsaDex.Controls
                 // the process starts from the application folder. Any missing file is logged, and
                 // the images that follow it are not loaded.
                 var _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agregado_graudo.png"));
-                imgSimbolo.ImageInsert(0, _img, TipoMaterial.AG.GetDescription());
+                imgSimbolo.ImageInsert(0, _img, TipoMaterial.AGREGADO_GRAUDO.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agregado_miudo.png"));
-                imgSimbolo.ImageInsert(1, _img, TipoMaterial.AM.GetDescription());
+                imgSimbolo.ImageInsert(1, _img, TipoMaterial.AGREGADO_MIUDO.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_cimento.png"));
-                imgSimbolo.ImageInsert(2, _img, TipoMaterial.CIM.GetDescription());
+                imgSimbolo.ImageInsert(2, _img, TipoMaterial.CIMENTO.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agua.png"));
-                imgSimbolo.ImageInsert(3, _img, TipoMaterial.H2O.GetDescription());
+                imgSimbolo.ImageInsert(3, _img, TipoMaterial.AGUA.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_aditivo.png"));
-                imgSimbolo.ImageInsert(4, _img, TipoMaterial.AD.GetDescription());
+                imgSimbolo.ImageInsert(4, _img, TipoMaterial.ADITIVO.GetDescription());
 
                 // The matching symbol is selected right after loading so the picture shows the
                 // current material.
@@ -47,7 +47,7 @@ namespace Selvatro.AlsaDex.Controls
 
                 // The image index is the enum value minus 1, which assumes AG..AD are consecutive
                 // values starting at 1 in the same order as the slots 0..4 inserted above.
-                if (control.TipoMaterial is >= TipoMaterial.AG and <= TipoMaterial.AD)
+                if (control.TipoMaterial is >= TipoMaterial.AGREGADO_GRAUDO and <= TipoMaterial.ADITIVO)
                 {
                     imgSimbolo.ImageIndex = (int)(control.TipoMaterial - 1);
                 }
@@ -87,18 +87,18 @@ namespace Selvatro.AlsaDex.Controls
 
                 switch (control.MaterialTipo.Value)
                 {
-                    case TipoMaterial.AG:
-                    case TipoMaterial.AM:
+                    case TipoMaterial.AGREGADO_GRAUDO:
+                    case TipoMaterial.AGREGADO_MIUDO:
                         // Both aggregate types share the combined solids symbol in slot 0.
                         imgSimbolo.ImageIndex = 0;
                         break;
-                    case TipoMaterial.CIM:
+                    case TipoMaterial.CIMENTO:
                         imgSimbolo.ImageIndex = 1;
                         break;
-                    case TipoMaterial.H2O:
+                    case TipoMaterial.AGUA:
                         imgSimbolo.ImageIndex = 2;
                         break;
-                    case TipoMaterial.AD:
+                    case TipoMaterial.ADITIVO:
                         imgSimbolo.ImageIndex = 3;
                         break;
                     default:

@@ -297,7 +297,7 @@ namespace Selvatro.AlsaDex.Controls
             // Type names CLPPosicao so the service can deserialize ObjetoUtf8.
             var msg = new Integrador
             {
-                Action = Acao.ENVIAR_COMANDO,
+                Action = Acao.SEND,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = s
@@ -326,7 +326,7 @@ namespace Selvatro.AlsaDex.Controls
         {
             var msg = new Integrador
             {
-                Action = Acao.ENVIAR_COMANDO,
+                Action = Acao.SEND,
                 Type = typeof(IEnumerable<CLPPosicao>).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = s

@@ -163,7 +163,7 @@ public partial class frmEsteiraMenu : SelvatroForm
         };
         var integrador = new Integrador()
         {
-            Action = Acao.UpdateCLP,
+            Action = Acao.SEND,
             Type = typeof(CLPPosicao).AssemblyQualifiedName,
             ObjetoUtf8 = Conversores.ToJsonUtf8(posicao)
         };
@@ -171,7 +171,7 @@ public partial class frmEsteiraMenu : SelvatroForm
         {
             String erro = $"Comando de {(posicao.Valor == valorOn ? "acionar" : "desligar")} {mecanismo} NÃO enviado ao Serviço";
             RegistraEvento(erro, nameof(EnviaComando), MessageBoxIcon.Information);
-            MyMessageBox.Show(erro, "ERRO", MessageBoxIcon: MessageBoxIcon.Error);
+            MyMessageBox.Show(erro, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         else
         {

@@ -240,13 +240,13 @@ namespace Selvatro.AlsaDex.Controls.Controls
         /// </summary>
         public virtual void PermiteMenu(Usuario usuario, bool permite)
         {
-            if (!EmUso || usuario == null || usuario.Nivel == UsuarioNivel.SemAcesso)
+            if (!EmUso || usuario == null || usuario.Nivel == UsuarioNivel.NONE)
             {
                 HabilitaMenu(false);
                 return;
             }
 
-            if (usuario.Nivel > UsuarioNivel.Operador)
+            if (usuario.Nivel > UsuarioNivel.BALANCEIRO)
             {
                 HabilitaMenu(true);
                 return;
@@ -293,7 +293,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
                 var i = new Integrador
                 {
-                    Action = Acao.Escrever,
+                    Action = Acao.SEND,
                     Type = typeof(CLPPosicao).AssemblyQualifiedName,
                     ObjetoUtf8 = pos.ToJsonUtf8(),
                     Message = $"Comando para {carga.CaixaSilo.Descricao}: {(pos.Valor == cnv ? "pausar" : "continuar")}"

@@ -2,8 +2,6 @@ using Selvatro.Desktop.Entidades;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Selvatro.Entidades;
-using Selvatro.SocketClient.Entities;
-using Seldabex.Tools.Entities;
 using Seldabex.Tools;
 
 namespace Selvatro.AlsaDex.Controls.Controls
@@ -151,7 +149,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             // This is set before base.RefineComponent so the base setup sees the material type as
             // cement.
-            this.tipoMaterial = TipoMaterial.Cimento;
+            this.tipoMaterial = Entidades.TipoMaterial.CIMENTO;
 
             base.RefineComponent();
 
@@ -198,8 +196,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
                         CheckOnClick = true,
                         Name = nameof(this.meEscolherSilo),
                         Text = "Escolher silo",
-                        Font = this.IMyControl.Font,
-                        ForeColor = this.IMyControl.AzulBase
+                        Font = IMyControl.Font,
+                        ForeColor = IMyControl.AzulBase
                     };
 
                     // Caso tenhamos algum evento, desassinar
@@ -270,21 +268,21 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 // The blower images are not in direction order. Indices 0, 1 and 5 are the
                 // right-side images, and 2, 3 and 4 are the left-side ones. Gravity outlet uses
                 // the left-side images.
-                if (this.direcao is CimentoDirecao.Right)
+                if (this.direcao is CimentoDirecao.DIREITA)
                     this.imgInsuflador.ImageIndex = 1;
                 else
                     this.imgInsuflador.ImageIndex = 3;
             }
             else if (carga.CaixaSilo.VibradorInsuflador.Equals(true))
             {
-                if (direcao is CimentoDirecao.Right)
+                if (direcao is CimentoDirecao.DIREITA)
                     imgInsuflador.ImageIndex = 5;
                 else
                     imgInsuflador.ImageIndex = 4;
             }
             else
             {
-                if (this.direcao is CimentoDirecao.Right)
+                if (this.direcao is CimentoDirecao.DIREITA)
                     this.imgInsuflador.ImageIndex = 0;
                 else
                     imgInsuflador.ImageIndex = 2;
@@ -309,7 +307,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // Caso chamado de outra thread
             if (lblMaterial.InvokeRequired)
             {
-                lblMaterial.Invoke<Image>(() => lblMaterial.Image = silo);
+                lblMaterial.Invoke((Func<Image>)(() => lblMaterial.Image = silo));
             }
             else
             {
@@ -331,7 +329,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // The label x position, the blower x position, the image indices and the side panel
             // dock are chosen together for each direction. Changing one without the others
             // misaligns the overlay on the silo image.
-            if (direcao == CimentoDirecao.Gravidade)
+            if (direcao == CimentoDirecao.CENTRO)
             {
                 xL = 33;
                 xInsuflador = 18;
@@ -352,7 +350,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
                 pnlLateral.Dock = DockStyle.Left;
             }
-            else if (direcao == CimentoDirecao.Left)
+            else if (direcao == CimentoDirecao.ESQUERDA)
             {
                 xL = 57;
                 xInsuflador = 41;
@@ -447,7 +445,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 // switch-on or a switch-off.
                 Integrador integrador = new()
                 {
-                    Action = Acao.EnviarComando,
+                    Action = Acao.SEND,
                     Type = clpPosicao.GetType().AssemblyQualifiedName,
                     ObjetoUtf8 = Conversores.ToJsonUtf8(clpPosicao),
                     Message = $"Comando de insuflador para {carga.CaixaSilo.Descricao}: {(clpPosicao.Valor == Ligar ? "acionar" : "desligar")}"

@@ -258,7 +258,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         lblMaterial.ImageAlign = ContentAlignment.MiddleLeft;
 
-        tipoMaterial = TipoMaterial.Cimento;
+        tipoMaterial = TipoMaterial.CIMENTO;
         this.CarregaSimboloMaterial(imgSimbolo);
 
         lblMaterial.ContextMenuStrip = ContextMenuStrip;
@@ -467,14 +467,14 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
     {
         // No user, a user at level All, or a load not in use always greys the menu button,
         // whatever permite says.
-        if (!EmUso || usuario is null || usuario.Nivel == UsuarioNivel.All)
+        if (!EmUso || usuario is null || usuario.Nivel == UsuarioNivel.NONE)
         {
             HabilitaMenu(false);
             return;
         }
 
         // Levels above Operador always get the menu; Operador and below depend on permite.
-        if (usuario.Nivel > UsuarioNivel.Operador)
+        if (usuario.Nivel > UsuarioNivel.BALANCEIRO)
         {
             HabilitaMenu(true);
             return;
@@ -554,7 +554,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         int homeInsuflador = 0;
 
         // Cimento por gravidade
-        if (direcao == CimentoDirecao.Gravidade)
+        if (direcao == CimentoDirecao.CENTRO)
         {
             // Gravity puts the labels at x = 33, matching their designer location.
             xL = 33;
@@ -573,7 +573,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
             pnlLateral.Dock = DockStyle.Left;
         }
-        else if (direcao == CimentoDirecao.Direita)
+        else if (direcao == CimentoDirecao.DIREITA)
         {
             xL = 57;
             xInsuflador = 41;
@@ -649,7 +649,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // directions use 3.
         if (carga.EmErro)
         {
-            if (direcao == CimentoDirecao.Esquerda)
+            if (direcao == CimentoDirecao.ESQUERDA)
             {
                 imgInsuflador.ImageIndex = 1;
             }
@@ -664,7 +664,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // Only VibradorInsuflador exactly true counts as running; null shows the stopped image.
         if (!true.Equals(carga.VibradorInsuflador))
         {
-            if (direcao == CimentoDirecao.Esquerda)
+            if (direcao == CimentoDirecao.ESQUERDA)
             {
                 imgInsuflador.ImageIndex = 0;
             }
@@ -676,7 +676,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
             return;
         }
 
-        if (direcao == CimentoDirecao.Esquerda)
+        if (direcao == CimentoDirecao.ESQUERDA)
         {
             imgInsuflador.ImageIndex = 5;
         }
@@ -751,7 +751,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         var integrador = new Integrador
         {
-            Action = Acao.Escrever,
+            Action = Acao.SEND,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = Seldabex.Tools.Conversores.ToJsonUtf8(posicao),
             Message = $"Comando para {carga.Descricao}: {(posicao.Valor == value ? "pausar" : "continuar")}",
@@ -815,7 +815,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         var integrador = new Integrador
         {
-            Action = Acao.Escrever,
+            Action = Acao.SEND,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = Seldabex.Tools.Conversores.ToJsonUtf8(posicao),
             Message = $"Comando de insuflador para {carga.Descricao}: {(posicao.Valor == value ? "acionar" : "desligar")}",

@@ -26,15 +26,15 @@ namespace Selvatro.AlsaDex.Controls.Controls
 		{
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DescargaAgregado3Cargas));
-            this.imgBase = new Seldabex.Controls.MyPictureBox();
-            this.imgVibrador = new Seldabex.Controls.MyPictureBox();
-            this.lblDescricao = new Seldabex.Controls.MyLabel();
-            this.lblPeso = new Seldabex.Controls.MyLabel();
-            this.imgPlay = new Seldabex.Controls.MyPictureBox();
-            this.imgSet = new Seldabex.Controls.MyPictureBox();
-            this.imgStatus = new Seldabex.Controls.MyPictureBox();
+            this.imgBase = new MyPictureBox();
+            this.imgVibrador = new MyPictureBox();
+            this.lblDescricao = new MyLabel();
+            this.lblPeso = new MyLabel();
+            this.imgPlay = new MyPictureBox();
+            this.imgSet = new MyPictureBox();
+            this.imgStatus = new MyPictureBox();
             this.pnlLeft = new System.Windows.Forms.Panel();
-            this.imgSimbolo = new Seldabex.Controls.MyPictureBox();
+            this.imgSimbolo = new MyPictureBox();
             this.pnlBotoes = new System.Windows.Forms.Panel();
             ((System.ComponentModel.ISupportInitialize)(this.imgBase)).BeginInit();
             this.imgBase.SuspendLayout();

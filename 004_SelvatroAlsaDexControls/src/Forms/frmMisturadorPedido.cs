@@ -43,7 +43,7 @@ namespace Selvatro.AlsaDex.Controls.Forms
             };
             var integrador = new Integrador
             {
-                Action = Acao.Escrever,
+                Action = Acao.SEND,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = comando.ToJsonUtf8(),
                 Message = $"Comando para {_misturador.Descricao}: produzir {repeticoes} traço(s)"
