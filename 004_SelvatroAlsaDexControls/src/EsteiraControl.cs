@@ -122,7 +122,7 @@ namespace Selvatro.AlsaDex.Controls
 
       Integrador integrador = new Integrador();
       integrador.Message = $"Comando para {esteira.Descricao}: {(clpPosicao.Valor == 1 ? "acionar" : "desligar")}";
-      integrador.Action = Acao.SEND;
+      integrador.Action = Acao.Write;
       // The assembly-qualified type name lets the service deserialise the JSON back into
       // CLPPosicao.
       integrador.Type = clpPosicao.GetType().AssemblyQualifiedName;

@@ -140,7 +140,7 @@ namespace Selvatro.AlsaDex.Controls
             //Comando
             Integrador integrador = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.ESCREVE,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = "Comando para " + esteira.Descricao + ": " + (posicao.Valor == 1 ? "acionar" : "pausar")

@@ -133,7 +133,7 @@ public partial class EsteiraHorizontal5GControl : SelvatroUserControl, ISelvatro
                 var p = new CLPPosicao { Valor = true.Equals(esteira.Pausa) ? 0 : 1, Variavel = $"M{esteira.CoilPausaUI}" };
                 var integrador = new Integrador
                 {
-                    Action = Acao.SEND,
+                    Action = Acao.Position,
                     Type = typeof(CLPPosicao).AssemblyQualifiedName,
                     ObjetoUtf8 = Conversores.ToJsonUtf8(p),
                     Message = $"Comando para {esteira.Descricao}: {(p.Valor == 1 ? "acionar" : "pausar")}",

@@ -254,7 +254,7 @@ namespace Selvatro.AlsaDex.Controls
       };
       Integrador integrador = new Integrador
       {
-        Action = Acao.SEND,
+        Action = Acao.Atualizar,
         Type = typeof( CLPPosicao ).AssemblyQualifiedName,
         ObjetoUtf8 = comando.ToJsonUtf8(),
         Message = $"Comando para {misturador.Descricao}: {( comando.Valor == 1 ? "pausar" : "continuar")}"
@@ -330,7 +330,7 @@ namespace Selvatro.AlsaDex.Controls
       comando.Variavel = $"M{misturador.CoilAutomatico}";
       Integrador integrador = new Integrador
       {
-        Action = Acao.SEND,
+        Action = Acao.Atualizar,
         Type = typeof( CLPPosicao ).AssemblyQualifiedName,
         ObjetoUtf8 = comando.ToJsonUtf8(),
         Message = $"Comando para {misturador.Descricao}: {( comando.Valor == 1 ? "ativar" : "desativar")} modo automático"

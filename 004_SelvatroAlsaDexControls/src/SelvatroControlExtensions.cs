@@ -14,19 +14,19 @@ namespace Selvatro.AlsaDex.Controls
                 // the process starts from the application folder. Any missing file is logged, and
                 // the images that follow it are not loaded.
                 var _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agregado_graudo.png"));
-                imgSimbolo.ImageInsert(0, _img, TipoMaterial.AGREGADO_GRAUDO.GetDescription());
+                imgSimbolo.ImageInsert(0, _img, TipoMaterial.AG.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agregado_miudo.png"));
-                imgSimbolo.ImageInsert(1, _img, TipoMaterial.AGREGADO_MIUDO.GetDescription());
+                imgSimbolo.ImageInsert(1, _img, TipoMaterial.AM.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_cimento.png"));
-                imgSimbolo.ImageInsert(2, _img, TipoMaterial.CIMENTO.GetDescription());
+                imgSimbolo.ImageInsert(2, _img, TipoMaterial.CIM.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_agua.png"));
-                imgSimbolo.ImageInsert(3, _img, TipoMaterial.AGUA.GetDescription());
+                imgSimbolo.ImageInsert(3, _img, TipoMaterial.H2O.GetDescription());
 
                 _img = Image.FromFile(Path.Combine("Imagens", "Símbolos materiais", "simbolo_aditivo.png"));
-                imgSimbolo.ImageInsert(4, _img, TipoMaterial.ADITIVO.GetDescription());
+                imgSimbolo.ImageInsert(4, _img, TipoMaterial.AD.GetDescription());
 
                 // The matching symbol is selected right after loading so the picture shows the
                 // current material.
@@ -47,7 +47,7 @@ namespace Selvatro.AlsaDex.Controls
 
                 // The image index is the enum value minus 1, which assumes AG..AD are consecutive
                 // values starting at 1 in the same order as the slots 0..4 inserted above.
-                if (control.TipoMaterial is >= TipoMaterial.AGREGADO_GRAUDO and <= TipoMaterial.ADITIVO)
+                if (control.TipoMaterial is >= TipoMaterial.AG and <= TipoMaterial.AD)
                 {
                     imgSimbolo.ImageIndex = (int)(control.TipoMaterial - 1);
                 }
@@ -87,18 +87,18 @@ namespace Selvatro.AlsaDex.Controls
 
                 switch (control.MaterialTipo.Value)
                 {
-                    case TipoMaterial.AGREGADO_GRAUDO:
-                    case TipoMaterial.AGREGADO_MIUDO:
+                    case TipoMaterial.AG:
+                    case TipoMaterial.AM:
                         // Both aggregate types share the combined solids symbol in slot 0.
                         imgSimbolo.ImageIndex = 0;
                         break;
-                    case TipoMaterial.CIMENTO:
+                    case TipoMaterial.CIM:
                         imgSimbolo.ImageIndex = 1;
                         break;
-                    case TipoMaterial.AGUA:
+                    case TipoMaterial.H2O:
                         imgSimbolo.ImageIndex = 2;
                         break;
-                    case TipoMaterial.ADITIVO:
+                    case TipoMaterial.AD:
                         imgSimbolo.ImageIndex = 3;
                         break;
                     default:

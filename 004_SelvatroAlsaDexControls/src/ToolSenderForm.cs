@@ -230,7 +230,7 @@ namespace Selvatro.AlsaDex.Controls
             else
             {
                 bool set = false;
-                if (integrador.Action == Acao.SEND)
+                if (integrador.Action == Acao.Definir)
                 {
                     // For a Definir action carrying a CLPPosicao, the text names the variable and
                     // value being set. Every other case falls back to the method or type name.

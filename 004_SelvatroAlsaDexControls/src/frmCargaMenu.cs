@@ -295,7 +295,7 @@ namespace Selvatro.AlsaDex.Controls
 
         var message = new Integrador
         {
-            Action = Acao.SEND,
+            Action = Acao.Command,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = posicao.ToJsonUtf8(),
             Message = s
@@ -324,7 +324,7 @@ namespace Selvatro.AlsaDex.Controls
     
         var message = new Integrador
         {
-            Action = Acao.SEND,
+            Action = Acao.Command,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = posicao.ToJsonUtf8(),
             Message = s
@@ -354,7 +354,7 @@ namespace Selvatro.AlsaDex.Controls
     {
         var message = new Integrador
         {
-            Action = Acao.SEND,
+            Action = Acao.Command,
             Type = typeof(IEnumerable<CLPPosicao>).AssemblyQualifiedName!,
             ObjetoUtf8 = posicao.ToJsonUtf8(),
             Message = s

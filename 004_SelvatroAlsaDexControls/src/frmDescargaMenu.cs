@@ -297,7 +297,7 @@ namespace Selvatro.AlsaDex.Controls
             // Type names CLPPosicao so the service can deserialize ObjetoUtf8.
             var msg = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.ENVIAR_COMANDO,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = s
@@ -326,7 +326,7 @@ namespace Selvatro.AlsaDex.Controls
         {
             var msg = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.ENVIAR_COMANDO,
                 Type = typeof(IEnumerable<CLPPosicao>).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = s

@@ -163,7 +163,7 @@ public partial class frmEsteiraMenu : SelvatroForm
         };
         var integrador = new Integrador()
         {
-            Action = Acao.SEND,
+            Action = Acao.UpdateCLP,
             Type = typeof(CLPPosicao).AssemblyQualifiedName,
             ObjetoUtf8 = Conversores.ToJsonUtf8(posicao)
         };

@@ -130,7 +130,7 @@ namespace Selvatro.AlsaDex.Controls
             string txt = $"Comando de {(posicao.Valor == ligar ? "acionar" : "desligar")} {mecanismo} em {_mix.Descricao}";
             Integrador request = new()
             {
-                Action = Acao.SEND,
+                Action = Acao.Write,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(posicao),
                 Message = txt,

@@ -234,7 +234,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             var objInt = new Integrador()
             {
-                Action = Acao.SEND,
+                Action = Acao.WriteCLP,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = Seldabex.Tools.Conversores.ToJsonUtf8(valves),
                 Message = $"Comando de vibrador para {carga.CaixaSilo.Descricao}: " + (valves.Valor == iLigaVibrador ? "acionar" : "desligar"),

@@ -161,7 +161,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             imgTemp = System.Drawing.Image.FromFile(executeFolder + @"Imagens\Botoes\pause.png");
             imgPause.ImageInsert(1, imgTemp, "Pausar carga");
 
-            tipoMaterial = Entidades.TipoMaterial.AGUA;
+            tipoMaterial = Entidades.TipoMaterial.ÁGUA;
             this.CarregaSimboloMaterial(imgSimbolo);
         }
 
@@ -266,7 +266,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
         public void PermiteMenu(Usuario usuario, bool permite)
         {
             // With the tile not in use, no user, or level Nenhum, the menu is always disabled.
-            if (!emUso || usuario == null || usuario.Nivel == UsuarioNivel.NONE)
+            if (!emUso || usuario == null || usuario.Nivel == UsuarioNivel.Nenhum)
             {
                 HabilitaMenu(false);
                 return;
@@ -274,7 +274,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             // Levels above Operador always get the menu. An Operador gets it only when permite is
             // true.
-            if (usuario.Nivel > UsuarioNivel.BALANCEIRO)
+            if (usuario.Nivel > UsuarioNivel.Operador)
             {
                 this.HabilitaMenu(true);
                 return;
@@ -322,7 +322,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             var integrador = new Integrador()
             {
-                Action = Acao.SEND,
+                Action = Acao.Write,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName,
                 ObjetoUtf8 = comando.ToJsonUtf8(),
                 Message = "Comando para " + carga.CaixaSilo.Descricao + ": " + (comando.Valor == CONTINUASEMANTÉM ? "pausar" : "continuar")

@@ -240,13 +240,13 @@ namespace Selvatro.AlsaDex.Controls.Controls
         /// </summary>
         public virtual void PermiteMenu(Usuario usuario, bool permite)
         {
-            if (!EmUso || usuario == null || usuario.Nivel == UsuarioNivel.NONE)
+            if (!EmUso || usuario == null || usuario.Nivel == UsuarioNivel.SemAcesso)
             {
                 HabilitaMenu(false);
                 return;
             }
 
-            if (usuario.Nivel > UsuarioNivel.BALANCEIRO)
+            if (usuario.Nivel > UsuarioNivel.Operador)
             {
                 HabilitaMenu(true);
                 return;
@@ -293,7 +293,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
                 var i = new Integrador
                 {
-                    Action = Acao.SEND,
+                    Action = Acao.Escrever,
                     Type = typeof(CLPPosicao).AssemblyQualifiedName,
                     ObjetoUtf8 = pos.ToJsonUtf8(),
                     Message = $"Comando para {carga.CaixaSilo.Descricao}: {(pos.Valor == cnv ? "pausar" : "continuar")}"

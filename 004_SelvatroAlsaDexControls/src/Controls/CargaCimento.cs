@@ -149,7 +149,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             // This is set before base.RefineComponent so the base setup sees the material type as
             // cement.
-            this.tipoMaterial = Entidades.TipoMaterial.CIMENTO;
+            this.tipoMaterial = Entidades.TipoMaterial.Cimento;
 
             base.RefineComponent();
 
@@ -268,21 +268,21 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 // The blower images are not in direction order. Indices 0, 1 and 5 are the
                 // right-side images, and 2, 3 and 4 are the left-side ones. Gravity outlet uses
                 // the left-side images.
-                if (this.direcao is CimentoDirecao.DIREITA)
+                if (this.direcao is CimentoDirecao.Right)
                     this.imgInsuflador.ImageIndex = 1;
                 else
                     this.imgInsuflador.ImageIndex = 3;
             }
             else if (carga.CaixaSilo.VibradorInsuflador.Equals(true))
             {
-                if (direcao is CimentoDirecao.DIREITA)
+                if (direcao is CimentoDirecao.Right)
                     imgInsuflador.ImageIndex = 5;
                 else
                     imgInsuflador.ImageIndex = 4;
             }
             else
             {
-                if (this.direcao is CimentoDirecao.DIREITA)
+                if (this.direcao is CimentoDirecao.Right)
                     this.imgInsuflador.ImageIndex = 0;
                 else
                     imgInsuflador.ImageIndex = 2;
@@ -329,7 +329,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // The label x position, the blower x position, the image indices and the side panel
             // dock are chosen together for each direction. Changing one without the others
             // misaligns the overlay on the silo image.
-            if (direcao == CimentoDirecao.CENTRO)
+            if (direcao == CimentoDirecao.Gravidade)
             {
                 xL = 33;
                 xInsuflador = 18;
@@ -350,7 +350,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
                 pnlLateral.Dock = DockStyle.Left;
             }
-            else if (direcao == CimentoDirecao.ESQUERDA)
+            else if (direcao == CimentoDirecao.Left)
             {
                 xL = 57;
                 xInsuflador = 41;
@@ -445,7 +445,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 // switch-on or a switch-off.
                 Integrador integrador = new()
                 {
-                    Action = Acao.SEND,
+                    Action = Acao.EnviarComando,
                     Type = clpPosicao.GetType().AssemblyQualifiedName,
                     ObjetoUtf8 = Conversores.ToJsonUtf8(clpPosicao),
                     Message = $"Comando de insuflador para {carga.CaixaSilo.Descricao}: {(clpPosicao.Valor == Ligar ? "acionar" : "desligar")}"

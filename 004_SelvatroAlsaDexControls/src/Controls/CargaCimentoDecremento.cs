@@ -258,7 +258,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         lblMaterial.ImageAlign = ContentAlignment.MiddleLeft;
 
-        tipoMaterial = TipoMaterial.CIMENTO;
+        tipoMaterial = TipoMaterial.Cimento;
         this.CarregaSimboloMaterial(imgSimbolo);
 
         lblMaterial.ContextMenuStrip = ContextMenuStrip;
@@ -467,14 +467,14 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
     {
         // No user, a user at level All, or a load not in use always greys the menu button,
         // whatever permite says.
-        if (!EmUso || usuario is null || usuario.Nivel == UsuarioNivel.NONE)
+        if (!EmUso || usuario is null || usuario.Nivel == UsuarioNivel.All)
         {
             HabilitaMenu(false);
             return;
         }
 
         // Levels above Operador always get the menu; Operador and below depend on permite.
-        if (usuario.Nivel > UsuarioNivel.BALANCEIRO)
+        if (usuario.Nivel > UsuarioNivel.Operador)
         {
             HabilitaMenu(true);
             return;
@@ -554,7 +554,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         int homeInsuflador = 0;
 
         // Cimento por gravidade
-        if (direcao == CimentoDirecao.CENTRO)
+        if (direcao == CimentoDirecao.Gravidade)
         {
             // Gravity puts the labels at x = 33, matching their designer location.
             xL = 33;
@@ -573,7 +573,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
             pnlLateral.Dock = DockStyle.Left;
         }
-        else if (direcao == CimentoDirecao.DIREITA)
+        else if (direcao == CimentoDirecao.Direita)
         {
             xL = 57;
             xInsuflador = 41;
@@ -649,7 +649,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // directions use 3.
         if (carga.EmErro)
         {
-            if (direcao == CimentoDirecao.ESQUERDA)
+            if (direcao == CimentoDirecao.Esquerda)
             {
                 imgInsuflador.ImageIndex = 1;
             }
@@ -664,7 +664,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // Only VibradorInsuflador exactly true counts as running; null shows the stopped image.
         if (!true.Equals(carga.VibradorInsuflador))
         {
-            if (direcao == CimentoDirecao.ESQUERDA)
+            if (direcao == CimentoDirecao.Esquerda)
             {
                 imgInsuflador.ImageIndex = 0;
             }
@@ -676,7 +676,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
             return;
         }
 
-        if (direcao == CimentoDirecao.ESQUERDA)
+        if (direcao == CimentoDirecao.Esquerda)
         {
             imgInsuflador.ImageIndex = 5;
         }
@@ -751,7 +751,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         var integrador = new Integrador
         {
-            Action = Acao.SEND,
+            Action = Acao.Escrever,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = Seldabex.Tools.Conversores.ToJsonUtf8(posicao),
             Message = $"Comando para {carga.Descricao}: {(posicao.Valor == value ? "pausar" : "continuar")}",
@@ -815,7 +815,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         var integrador = new Integrador
         {
-            Action = Acao.SEND,
+            Action = Acao.Escrever,
             Type = typeof(CLPPosicao).AssemblyQualifiedName!,
             ObjetoUtf8 = Seldabex.Tools.Conversores.ToJsonUtf8(posicao),
             Message = $"Comando de insuflador para {carga.Descricao}: {(posicao.Valor == value ? "acionar" : "desligar")}",

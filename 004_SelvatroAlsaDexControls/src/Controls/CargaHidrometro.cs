@@ -83,7 +83,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 return;
             }
             
-            if (Entidades.TipoMaterial.ADITIVO.Equals(carga.TipoMaterial))
+            if (Entidades.TipoMaterial.Aditivo.Equals(carga.TipoMaterial))
             {
                 imgBase.ImageIndex = 1;
             }

@@ -26,7 +26,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
     #endregion Controles de layout
 
     protected BalancaExtensao descarga;
-    private TipoMaterial? tipoMaterial = TipoMaterial.AGREGADO_GRAUDO;
+    private TipoMaterial? tipoMaterial = TipoMaterial.Agregado;
     protected Esteira esteira;
     private bool PermiteMenu
     {
@@ -115,7 +115,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
         #region Carrega imagens e adequa estilo de layout padrão
         // The field is set directly rather than through MaterialTipo, so the symbol is loaded once
         // with CarregaSimboloMaterial instead of DefineSimboloMaterial.
-        tipoMaterial = TipoMaterial.AGREGADO_GRAUDO;
+        tipoMaterial = TipoMaterial.Agregado;
         this.CarregaSimboloMaterial(imgSimbolo);
         #endregion
         // Index 0 is the active image and index 1 is the inactive or alternate one. HabilitaMenu
@@ -300,7 +300,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
                 // Toggles the coil: it writes 0 if the vibrator is on and 1 if it is off, to
                 // marker "M" plus the coil number. For example, coil 12 becomes M12.
                 var posicao = new CLPPosicao { Valor = descarga.Balanca.VibradorUI ? 0 : 1, Variavel = $"M{descarga.Balanca.CoilVibradorUI}" };
-                var integrador = new Integrador { Action = Acao.SEND, Type = typeof(CLPPosicao).AssemblyQualifiedName, ObjetoUtf8 = posicao.ToJsonUtf8(), Message = $"Comando de vibrador para {descarga.Balanca.Descricao}: {(posicao.Valor == 1 ? "acionar" : "desligar")}" };
+                var integrador = new Integrador { Action = Acao.Write, Type = typeof(CLPPosicao).AssemblyQualifiedName, ObjetoUtf8 = posicao.ToJsonUtf8(), Message = $"Comando de vibrador para {descarga.Balanca.Descricao}: {(posicao.Valor == 1 ? "acionar" : "desligar")}" };
 
                 // A failed send is only logged as a 5-second warning. The displayed state stays as
                 // it is until the next update.
@@ -347,7 +347,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
                 // Only a pause state of true sends 0 (continue). Both false and null send 1
                 // (pause).
                 var posicao = new CLPPosicao { Valor = descarga.Balanca.Pausa == true ? 0 : 1, Variavel = $"M{descarga.Balanca.CoilPausa}" };
-                var integrador = new Integrador { Action = Acao.SEND, Type = typeof(CLPPosicao).AssemblyQualifiedName, ObjetoUtf8 = posicao.ToJsonUtf8(), Message = $"Comando para {descarga.Balanca.Descricao}: {(posicao.Valor == 1 ? "pausar" : "continuar")}" };
+                var integrador = new Integrador { Action = Acao.Write, Type = typeof(CLPPosicao).AssemblyQualifiedName, ObjetoUtf8 = posicao.ToJsonUtf8(), Message = $"Comando para {descarga.Balanca.Descricao}: {(posicao.Valor == 1 ? "pausar" : "continuar")}" };
 
                 if (!await SelvatroForm.SendToService(integrador))
                 {

@@ -347,7 +347,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             var integrador = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.Atualizar,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName!,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(clp)
             };
@@ -397,7 +397,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             var integrador = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.Atualizar,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName!,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(clp)
             };
@@ -461,7 +461,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             var integrador = new Integrador
             {
-                Action = Acao.SEND,
+                Action = Acao.Atualizar,
                 Type = typeof(CLPPosicao).AssemblyQualifiedName!,
                 ObjetoUtf8 = Conversores.ToJsonUtf8(clp)
             };

@@ -127,7 +127,7 @@ namespace Selvatro.AlsaDex.Controls.Forms
                     msg = $"Massa pronta. Usuário liberou.";
                 Integrador integrador = new Integrador()
                 {
-                    Action = Acao.SEND,
+                    Action = Acao.Configurar,
                     Type = typeof(IEnumerable<CLPPosicao>).AssemblyQualifiedName!,
                     ObjetoUtf8 = new List<CLPPosicao> { comportaOuC1, massaProntaOuC4 }.ToJsonUtf8(),
                     Message = "Comando para " + _misturador!.Descricao + ": " + msg

@@ -216,7 +216,7 @@ namespace Selvatro.AlsaDex.WF.Setup
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Umidade de materiais";
             this.TopMost = true;
-            this.UsuarioNivel = Selvatro.Entidades.UsuarioNivel.BALANCEIRO;
+            this.UsuarioNivel = Selvatro.Entidades.UsuarioNivel.Operador;
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form_MouseDown);
             this.MouseEnter += new System.EventHandler(this.Opacity_MouseEnter);
             this.MouseLeave += new System.EventHandler(this.Opacity_MouseLeave);
