@@ -215,6 +215,7 @@ namespace Selvatro.AlsaDex.Controls
       {
         menuForm = new frmMisturadorMenu( SelvatroForm?.SocketClientService );
       }
+      menuForm.Misturador = misturador;
 
       // The menu opens at the cursor position in screen coordinates.
       menuForm.SetDesktopLocation( System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y );

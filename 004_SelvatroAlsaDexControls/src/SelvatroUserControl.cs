@@ -130,21 +130,30 @@ namespace Selvatro.AlsaDex.Controls
         public Rectangle AreaPath { get; set; }
         public int MargemMouse => 8;
         public void XYHLChangedInvoke(XYHL p) => XYHLChanged?.Invoke(p);
-        public void MenuMoveClick(object sender, EventArgs e) => this.MenuMoveClick();
-        public void MenuDimensionarClick(object sender, EventArgs e) => this.MenuDimensionarClick();
         #endregion
 
         #region Arrastar e dimensionar
+        Point pontoInicial;
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            if (IsRuntime && e.Button == MouseButtons.Left) Capture = true;
+            if (IsRuntime && e.Button == MouseButtons.Left)
+            {
+                Capture = true;
+                pontoInicial = e.Location;
+            }
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
             this.DefinirCursorEx(e);
-            if (IsRuntime && Capture && Edge != EdgeEnum.NaoDefinido) this.RedimensionarControleEx(e);
+            if (IsRuntime && Capture)
+            {
+                // Arrastando: o ponto agarrado segue o mouse; dimensionando: a borda escolhida.
+                if (Moving) Location = new Point(Left + e.X - pontoInicial.X, Top + e.Y - pontoInicial.Y);
+                else if (Edge != EdgeEnum.NaoDefinido) this.RedimensionarControleEx(e);
+            }
             base.OnMouseMove(e);
         }
 
