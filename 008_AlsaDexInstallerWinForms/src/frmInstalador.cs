@@ -13,7 +13,7 @@ namespace AlsaDex.Installer.WinForms
     public partial class frmInstalador : SelvatroFormRounded
     {
         /// <summary>
-        /// Nothing in this class assigns files, so every path that needs it checks for null first
+        /// The constructor creates files; every path that needs it still checks for null first
         /// and reports through the message label instead of throwing.
         /// </summary>
         private BLLFiles files;
@@ -37,6 +37,10 @@ namespace AlsaDex.Installer.WinForms
             repoConfigService = new RepoConfigService();
             repoConfigDesktop = new RepoConfigDesktop();
             repoConfigIntegrador = new RepoConfigIntegrador();
+
+            files = new BLLFiles(new ConfiguracoesBLL().Get() ?? new ConfiguracoesAPI());
+            files.MessageEvent += MessageLabel;
+            files.ErroEvent += MessageLabel;
 
             this.Shown += OnFirstShow;
         }
@@ -719,9 +723,9 @@ namespace AlsaDex.Installer.WinForms
         }
         private void txtListeningPort_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // KeyPress fires before the new character reaches the box, so this copies the text as
-            // it was before the key. The copy to both client port boxes happens only for values
-            // from 1 to 65534. Example: typing "7979" copies "797".
+            // KeyPress fires before the new character reaches the box, so the copy runs once the
+            // key is in. The copy to both client port boxes happens only for values from 1 to 65534.
+            if (e != null) { BeginInvoke(new Action(() => txtListeningPort_KeyPress(sender, null))); return; }
             if (int.TryParse(txtListeningPort.Text, out int val)
                 && val > 0
                 && val < 65535)
