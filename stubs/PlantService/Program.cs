@@ -1,5 +1,5 @@
-// Stand-in for the plant service (the maker's server, not to be had): PlantService.exe <port>
-// listens on 127.0.0.1 until Ctrl+C and prints what its clients send.
+// Stand-in for the plant service (the maker's server, not to be had): PlantService.exe <port> [users.json]
+// listens on 127.0.0.1 until Ctrl+C and prints what its clients send; users.json answers "ConsultaUsuario".
 namespace PlantService
 {
     public static class Program
@@ -19,6 +19,7 @@ namespace PlantService
             };
             using (var servico = new ServicoPlanta(porta, Console.Out))
             {
+                if (args.Length > 1) Usuarios.Registra(servico, args[1]);
                 servico.Start();
                 fim.Wait();
             }
