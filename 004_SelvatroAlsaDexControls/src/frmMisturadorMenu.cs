@@ -124,7 +124,7 @@ namespace Selvatro.AlsaDex.Controls
             const int ligar = 1;
             // The controller variable is "M" followed by the coil number, so coil 12 becomes
             // "M12".
-            CLPPosicao posicao = new() {Valor =  valor ? 0 : ligar, Variavel = "M" + coil }; 
+            CLPPosicao posicao = new() {Valor =  valor ? ligar : 0, Variavel = "M" + coil }; 
             // The same text is used for the log entry and for the error box, with the outcome
             // appended to it.
             string txt = $"Comando de {(posicao.Valor == ligar ? "acionar" : "desligar")} {mecanismo} em {_mix.Descricao}";

@@ -23,7 +23,7 @@ namespace AlsaDex.Controles.Exemplo
         public CaixaSiloExtensao Agregado { get; } = new();
         public CaixaSiloExtensao Cimento { get; } = new();
         public BalancaExtensao Balanca { get; } = new();
-        public Esteira Esteira { get; } = new() { Descricao = "Esteira 1", CoilLigaDesliga = 300, CoilPausa = 301, Pausa = false, Ligado = true, EmUso = true, EmProducao = true };
+        public Esteira Esteira { get; } = new() { Descricao = "Esteira 1", CoilLigaDesliga = 300, CoilLigaDesligaUI = 303, CoilPausa = 301, CoilPausaUI = 302, Pausa = false, Ligado = true, EmUso = true, EmProducao = true };
         public Misturador Misturador { get; } = new() { Descricao = "Misturador 1", EmUso = true, CoilPausa = 401, CoilAberturaUI = 402, CoilAutomatico = 403, RegisterRepeticoes = 410, Repeticoes = 3, RepeticaoAtual = 1, Pausa = false, ComportaFechada = true, Ligado = true, TempoMisturaInicial = 30, TempoMisturaFinal = 60 };
 
         public CargaAgregado CargaAgregado { get; } = new() { Location = new Point(10, 10), Name = "cargaAgregado" };
@@ -117,7 +117,11 @@ namespace AlsaDex.Controles.Exemplo
         public IBalanca BalancaSilica { set { } }
         public List<BalancaAgregado> BalancaCaixaAgregados { set { } }
         public List<BalancaCimento> BalancaSiloCimentos { set { } }
-        public IEnumerable<Produto> Produtos { get; set; }
+        public IEnumerable<Produto> Produtos { get; set; } = new List<Produto>
+        {
+            new() { Auto = 10, Descricao = "Areia média", ControlaUmidade = true },
+            new() { Auto = 11, Descricao = "Brita 1", ControlaUmidade = true },
+        };
         public IEnumerable<ReceitaCabecalho> Receitas { get; set; }
         public IEnumerable<Producao> Fila { get; set; }
         public IEnumerable<CLPSetup> CLPSetups { get; set; }
