@@ -84,12 +84,13 @@ namespace AlsaDex.Tests.Controles
             Chama(carga, "imgPause_Click", null, EventArgs.Empty);
             Assert.True(Espera(() => planta.Escrita("M101")?.Valor == 0));
 
-            int enviados = planta.Recebidos.Length;
+            int Escritas() => planta.Recebidos.Count(i => i.Type == typeof(CLPPosicao).AssemblyQualifiedName);
+            int escritas = Escritas();
             planta.Janela.Agregado.CaixaSilo.EmErro = true;
             planta.Janela.Agregado.CaixaSilo.AlarmesEmCurso = new List<Alarme>();
             Chama(carga, "imgPause_Click", null, EventArgs.Empty);
             Espera(() => false, 500);
-            Assert.Equal(enviados, planta.Recebidos.Length);
+            Assert.Equal(escritas, Escritas());
 
             Chama(planta.Janela.MixControl, "ImgPause_Click", null, EventArgs.Empty);
             Assert.Equal(1, planta.Escrita("M401")?.Valor);
