@@ -1,9 +1,8 @@
 using System.Windows.Forms;
 using Selvatro.AlsaDex.Controls;
-using Selvatro.AlsaDex.Controls.Controls;
 using Selvatro.AlsaDex.Controls.Forms;
 using Selvatro.Entidades;
-using static AlsaDex.Tests.Controles.Planta;
+using static AlsaDex.Tests.Installer.Janelas;
 
 namespace AlsaDex.Tests.Controles
 {
@@ -15,15 +14,15 @@ namespace AlsaDex.Tests.Controles
             var usuarios = Path.GetTempFileName();
             File.WriteAllText(usuarios, "[{\"Auto\":7,\"UserName\":\"operador\",\"Senha\":\"1234\",\"Nivel\":1,\"PermiteMenuAcionamentos\":true}]");
             using var planta = new Planta(usuarios);
-            var login = frmLogin.Form(planta.Cliente, planta.Janela);
-            try
+            NaJanela(() =>
             {
+                var login = frmLogin.Form(planta.Cliente, planta.Janela);
                 login.Show(true);
                 void Entra(string usuario, string senha)
                 {
                     Campo<Control>(login, "txtUser").Text = usuario;
                     Campo<Control>(login, "txtSenha").Text = senha;
-                    Chama(login, "btnOk_Click", null, EventArgs.Empty);
+                    Chama(login, "btnOk_Click", null);
                 }
                 var resposta = Campo<Control>(login, "lblResponse");
 
@@ -40,101 +39,116 @@ namespace AlsaDex.Tests.Controles
                 Entra(Usuario.UsuarioMaster.UserName, Usuario.UsuarioMaster.Senha);
                 Assert.True(Espera(() => planta.Janela.Usuario?.Nivel == UsuarioNivel.MASTER));
                 Assert.Equal(consultas, planta.Recebidos.Count(i => i.Metodo == "ConsultaUsuario"));
-            }
-            finally
-            {
                 login.Dispose();
-                File.Delete(usuarios);
-            }
+            });
+            File.Delete(usuarios);
         }
 
         [Fact]
         public void PopUps_EnviamAEscritaDoCLPPosicao()
         {
             using var planta = new Planta();
-            var j = planta.Janela;
-            var casos = new (Func<Form> cria, string controle, string variavel, decimal valor)[]
+            NaJanela(() =>
             {
-                (() => new frmCargaMenu(planta.Cliente, j.Agregado.CaixaSilo), "tglPausa", "M101", 1),
-                (() => new frmDescargaMenu(planta.Cliente) { Descarga = j.Balanca.Balanca }, "tglPausa", "M251", 1),
-                (() => new frmEsteiraMenu(planta.Cliente) { Esteira = j.Esteira }, "tglPausa", "M302", 1),
-                (() => new frmMisturadorMenu(planta.Cliente) { Misturador = j.Misturador }, "tglPausa", "M401", 1),
-                (() => new frmMisturadorPedido(planta.Cliente, j, j.Misturador), "btnEnviar", "MW410", 3),
-            };
-            foreach (var (cria, controle, variavel, valor) in casos)
-            {
-                var popUp = cria();
-                popUp.Show();
-                Espera(() => popUp.Visible);
-                Chama(popUp.Controls.Find(controle, true).Single(), "OnClick", EventArgs.Empty);
-                Assert.True(planta.Escrita(variavel)?.Valor == valor, $"{popUp.Name}: {variavel} não escrito");
-            }
+                var j = planta.Janela;
+                var casos = new (Func<Form> cria, string controle, string variavel, decimal valor)[]
+                {
+                    (() => new frmCargaMenu(planta.Cliente, j.Agregado.CaixaSilo), "tglPausa", "M101", 1),
+                    (() => new frmDescargaMenu(planta.Cliente) { Descarga = j.Balanca.Balanca }, "tglPausa", "M251", 1),
+                    (() => new frmEsteiraMenu(planta.Cliente) { Esteira = j.Esteira }, "tglPausa", "M302", 1),
+                    (() => new frmMisturadorMenu(planta.Cliente) { Misturador = j.Misturador }, "tglPausa", "M401", 1),
+                    (() => new frmMisturadorPedido(planta.Cliente, j, j.Misturador), "btnEnviar", "MW410", 3),
+                };
+                foreach (var (cria, controle, variavel, valor) in casos)
+                {
+                    var popUp = cria();
+                    popUp.Show();
+                    Espera(() => popUp.Visible);
+                    var alvo = popUp.Controls.Find(controle, true).Single();
+                    if (alvo is Button botao) botao.PerformClick();
+                    else
+                    {
+                        ((CheckBox)alvo).Checked = true;
+                        Chama(popUp, controle + "_Click", alvo);
+                    }
+                    Assert.True(planta.Escrita(variavel)?.Valor == valor, $"{popUp.Name}: {variavel} não escrito");
+                }
+            });
         }
 
         [Fact]
         public void PlayPause_EscreveACoilDePausa_ExcetoEmErroComAlarme()
         {
             using var planta = new Planta();
-            var carga = planta.Janela.CargaAgregado;
-            Chama(carga, "imgPause_Click", null, EventArgs.Empty);
-            Assert.Equal(1, planta.Escrita("M101")?.Valor);
+            NaJanela(() =>
+            {
+                var carga = planta.Janela.CargaAgregado;
+                Chama(carga, "imgPause_Click", null);
+                Assert.Equal(1, planta.Escrita("M101")?.Valor);
 
-            planta.Janela.Agregado.CaixaSilo.Pausa = true;
-            carga.Carga = planta.Janela.Agregado;
-            Chama(carga, "imgPause_Click", null, EventArgs.Empty);
-            Assert.True(Espera(() => planta.Escrita("M101")?.Valor == 0));
+                planta.Janela.Agregado.CaixaSilo.Pausa = true;
+                carga.Carga = planta.Janela.Agregado;
+                Chama(carga, "imgPause_Click", null);
+                Assert.True(Espera(() => planta.Escrita("M101")?.Valor == 0));
 
-            int Escritas() => planta.Recebidos.Count(i => i.Type == typeof(CLPPosicao).AssemblyQualifiedName);
-            int escritas = Escritas();
-            planta.Janela.Agregado.CaixaSilo.EmErro = true;
-            planta.Janela.Agregado.CaixaSilo.AlarmesEmCurso = new List<Alarme>();
-            Chama(carga, "imgPause_Click", null, EventArgs.Empty);
-            Espera(() => false, 500);
-            Assert.Equal(escritas, Escritas());
+                int Escritas() => planta.Recebidos.Count(i => i.Type == typeof(CLPPosicao).AssemblyQualifiedName);
+                int escritas = Escritas();
+                planta.Janela.Agregado.CaixaSilo.EmErro = true;
+                planta.Janela.Agregado.CaixaSilo.AlarmesEmCurso = new List<Alarme>();
+                Chama(carga, "imgPause_Click", null);
+                Espera(() => false, 500);
+                Assert.Equal(escritas, Escritas());
 
-            Chama(planta.Janela.MixControl, "ImgPause_Click", null, EventArgs.Empty);
-            Assert.Equal(1, planta.Escrita("M401")?.Valor);
+                Chama(planta.Janela.MixControl, "ImgPause_Click", null);
+                Assert.Equal(1, planta.Escrita("M401")?.Valor);
+            });
         }
 
         [Fact]
         public void Controles_MostramOEstadoDosObjetosVinculados()
         {
             using var planta = new Planta();
-            var j = planta.Janela;
-            var carga = j.CargaAgregado;
-            Assert.Equal("Areia média", Campo<MyLabel>(carga, "lblMaterial").Text);
-            Assert.Equal("02:05", Campo<MyLabel>(carga, "lblTempo").Text);
-            Assert.Equal(1, Campo<MyPictureBox>(carga, "imgPause").ImageIndex);
-            Assert.Equal(0, Campo<MyPictureBox>(carga, "imgStatus").ImageIndex);
-            Assert.Equal("30", Campo<MyLabel>(j.MixControl, "lblTempo1").Text);
+            NaJanela(() =>
+            {
+                var j = planta.Janela;
+                var carga = j.CargaAgregado;
+                Assert.Equal("Areia média", Campo<MyLabel>(carga, "lblMaterial").Text);
+                Assert.Equal("02:05", Campo<MyLabel>(carga, "lblTempo").Text);
+                Assert.Equal(1, Campo<MyPictureBox>(carga, "imgPause").ImageIndex);
+                Assert.Equal(0, Campo<MyPictureBox>(carga, "imgStatus").ImageIndex);
+                Assert.Equal("30", Campo<MyLabel>(j.MixControl, "lblTempo1").Text);
 
-            j.Agregado.CaixaSilo.Pausa = true;
-            j.Agregado.CaixaSilo.Valvula = false;
-            carga.Carga = j.Agregado;
-            Assert.Equal(0, Campo<MyPictureBox>(carga, "imgPause").ImageIndex);
-            Assert.Equal(1, Campo<MyPictureBox>(carga, "imgStatus").ImageIndex);
+                j.Agregado.CaixaSilo.Pausa = true;
+                j.Agregado.CaixaSilo.Valvula = false;
+                carga.Carga = j.Agregado;
+                Assert.Equal(0, Campo<MyPictureBox>(carga, "imgPause").ImageIndex);
+                Assert.Equal(1, Campo<MyPictureBox>(carga, "imgStatus").ImageIndex);
 
-            j.Agregado.CaixaSilo.EmUso = false;
-            carga.Carga = j.Agregado;
-            Assert.False(carga.Visible);
-            j.Agregado.CaixaSilo.EmUso = true;
-            carga.Carga = j.Agregado;
-            Assert.True(carga.Visible);
+                j.Agregado.CaixaSilo.EmUso = false;
+                carga.Carga = j.Agregado;
+                Assert.False(carga.Visible);
+                j.Agregado.CaixaSilo.EmUso = true;
+                carga.Carga = j.Agregado;
+                Assert.True(carga.Visible);
+            });
         }
 
         [Fact]
         public void MensagensEToasts_AparecemEOToastSomeSozinho()
         {
             using var planta = new Planta();
-            Notificacao.Show(400, planta.Janela, "Toast de teste");
-            Form Toast() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FlexibleNotification);
-            Assert.True(Espera(() => Toast()?.Visible == true));
-            Assert.Contains(Toast().Controls.Cast<Control>(), c => c.Text.Contains("Toast de teste"));
-            Assert.True(Espera(() => Toast() == null, 3000), "o toast não se fechou");
+            NaJanela(() =>
+            {
+                Notificacao.Show(400, planta.Janela, "Toast de teste");
+                Form Toast() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is FlexibleNotification);
+                Assert.True(Espera(() => Toast()?.Visible == true));
+                Assert.Contains(Toast().Controls.Cast<Control>(), c => c.Text.Contains("Toast de teste"));
+                Assert.True(Espera(() => Toast() == null, 3000), "o toast não se fechou");
 
-            planta.Janela.RegistraEvento("Evento de teste", "Teste");
-            var grade = Campo<DataGridView>(frmEventos.Form(), "dgvEventos");
-            Assert.Contains(grade.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells[1].Value, "Evento de teste"));
+                planta.Janela.RegistraEvento("Evento de teste", "Teste");
+                var grade = Campo<DataGridView>(frmEventos.Form(), "dgvEventos");
+                Assert.Contains(grade.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells[1].Value, "Evento de teste"));
+            });
         }
     }
 }
