@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Selvatro.Entidades;
 using Seldabex.Controls;
 using Seldabex.Tools;
-using static Selvatro.Entidades.Util;
 
 namespace Selvatro.AlsaDex.Controls
 {

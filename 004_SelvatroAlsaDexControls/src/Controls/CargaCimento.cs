@@ -2,8 +2,6 @@ using Selvatro.Desktop.Entidades;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Selvatro.Entidades;
-using Selvatro.SocketClient.Entities;
-using Seldabex.Tools.Entities;
 using Seldabex.Tools;
 
 namespace Selvatro.AlsaDex.Controls.Controls
@@ -151,7 +149,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
 
             // This is set before base.RefineComponent so the base setup sees the material type as
             // cement.
-            this.tipoMaterial = TipoMaterial.Cimento;
+            this.tipoMaterial = Entidades.TipoMaterial.Cimento;
 
             base.RefineComponent();
 
@@ -198,8 +196,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
                         CheckOnClick = true,
                         Name = nameof(this.meEscolherSilo),
                         Text = "Escolher silo",
-                        Font = this.IMyControl.Font,
-                        ForeColor = this.IMyControl.AzulBase
+                        Font = IMyControl.Font,
+                        ForeColor = IMyControl.AzulBase
                     };
 
                     // Caso tenhamos algum evento, desassinar
@@ -309,7 +307,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // Caso chamado de outra thread
             if (lblMaterial.InvokeRequired)
             {
-                lblMaterial.Invoke<Image>(() => lblMaterial.Image = silo);
+                lblMaterial.Invoke((Func<Image>)(() => lblMaterial.Image = silo));
             }
             else
             {

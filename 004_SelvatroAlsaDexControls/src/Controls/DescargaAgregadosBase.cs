@@ -61,7 +61,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
             OnEsteiraChanged();
         }
     }
-    [DesignerSerialization(DesignerSerializationVisibility.Hidden), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
     public override string ControlName
     {
         get
@@ -77,7 +77,7 @@ public class DescargaAgregadosBase : SelvatroUserControl, IDescargaControl
             }
         }
     }
-    [DesignerSerialization(DesignerSerializationVisibility.Hidden), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
     public override bool HabilitaDimensionar
     {
         get => false;
