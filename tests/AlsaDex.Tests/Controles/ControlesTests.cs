@@ -91,7 +91,8 @@ namespace AlsaDex.Tests.Controles
                 Chama(carga, "imgPause_Click", null);
                 Assert.True(Espera(() => planta.Escrita("M101")?.Valor == 0));
 
-                int Escritas() => planta.Recebidos.Count(i => i.Type == typeof(CLPPosicao).AssemblyQualifiedName);
+                int Escritas() => planta.Recebidos.Count(i => i.Type == typeof(CLPPosicao).AssemblyQualifiedName
+                    && Conversores.FromJson<CLPPosicao>(i.ObjetoUtf8).Variavel == "M101");
                 int escritas = Escritas();
                 planta.Janela.Agregado.CaixaSilo.EmErro = true;
                 planta.Janela.Agregado.CaixaSilo.AlarmesEmCurso = new List<Alarme>();
