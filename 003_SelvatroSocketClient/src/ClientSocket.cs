@@ -125,24 +125,30 @@ namespace Selvatro.SocketClient
         /// <summary>
         /// Prevê start e end para informação (Ex <OBJETO> + _buffer + </OBJETO>)
         /// </summary>
-        private void AddSoOEoOSize()
+        private byte[] AddSoOEoOSize(byte[] dados)
         {
             //Adiciona tags de início e fim de objeto
-            byte[] _concluido = new byte[_bufferToSend.Length + SoO.Length + EoO.Length];
+            byte[] _concluido = new byte[dados.Length + SoO.Length + EoO.Length];
             Buffer.BlockCopy(SoO, 0, _concluido, 0, SoO.Length);
-            Buffer.BlockCopy(_bufferToSend, 0, _concluido, SoO.Length, _bufferToSend.Length);
-            Buffer.BlockCopy(EoO, 0, _concluido, SoO.Length + _bufferToSend.Length, EoO.Length);
+            Buffer.BlockCopy(dados, 0, _concluido, SoO.Length, dados.Length);
+            Buffer.BlockCopy(EoO, 0, _concluido, SoO.Length + dados.Length, EoO.Length);
             //Adiciona o tamanho da mensagem na frente
             byte[] sizeOf = new byte[4];
             sizeOf = BitConverter.GetBytes(_concluido.Length);
-            _bufferToSend = new byte[_concluido.Length + 4];
-            Buffer.BlockCopy(sizeOf, 0, _bufferToSend, 0, 4);
-            Buffer.BlockCopy(_concluido, 0, _bufferToSend, 4, _concluido.Length);
+            var buffer = new byte[_concluido.Length + 4];
+            Buffer.BlockCopy(sizeOf, 0, buffer, 0, 4);
+            Buffer.BlockCopy(_concluido, 0, buffer, 4, _concluido.Length);
+            return buffer;
         }
 
-        public async Task<int> SendAsyncWithTimeout()
+        /// <summary>
+        /// Frames dados (or BufferToSend) into a buffer of its own, so a ping, pong or other send
+        /// running meanwhile does not change what this one sends.
+        /// </summary>
+        public async Task<int> SendAsyncWithTimeout(byte[]? dados = null)
         {
-            if (_bufferToSend == null || _bufferToSend.Length == 0)
+            dados ??= _bufferToSend;
+            if (dados == null || dados.Length == 0)
                 return 0; // Nada para enviar
 
             var timeout = TimeSpan.FromSeconds(5); // Timeout fixo
@@ -150,24 +156,24 @@ namespace Selvatro.SocketClient
             try
             {
                 cts.CancelAfter(timeout); // Configura o timeout
-                AddSoOEoOSize(); // Adiciona start/end ao buffer
+                var buffer = AddSoOEoOSize(dados); // Adiciona start/end ao buffer
 
                 try
                 {
                     var sended = 0;
-                    while (sended < _bufferToSend.Length)
+                    while (sended < buffer.Length)
                     {
                         if (Socket == null || !Socket.Connected)
                         {
                             break;
                         }
 
-                        sended += await Socket.SendAsync(_bufferToSend, SocketFlags.None, cts.Token);
+                        sended += await Socket.SendAsync(buffer, SocketFlags.None, cts.Token);
                     }
 
-                    if (sended != _bufferToSend.Length)
+                    if (sended != buffer.Length)
                     {
-                        Message($"Envio de bytes enviados difere do armazenado. Original: {_bufferToSend.Length} | Enviado: {sended}");
+                        Message($"Envio de bytes enviados difere do armazenado. Original: {buffer.Length} | Enviado: {sended}");
                         return -1; // Indica que falhou
                     }
 
@@ -197,39 +203,37 @@ namespace Selvatro.SocketClient
             }
         }
 
-        public void Send()
+        public void Send(byte[]? dados = null)
         {
-            if (_bufferToSend == null || _bufferToSend.Length == 0)
+            dados ??= _bufferToSend;
+            if (dados == null || dados.Length == 0)
                 return;
 
-            AddSoOEoOSize();
+            var buffer = AddSoOEoOSize(dados);
             var pfnSendAsyncCallback = new AsyncCallback(SendCallback);
-
-            ClientSocket state = this;
 
             //Verifica se a conexão está ativa, nas enviando
             if (Socket != null && Socket.IsSocketConnected() is true)
-                Socket.BeginSend(_bufferToSend, 0, _bufferToSend.Length, SocketFlags.None, pfnSendAsyncCallback, state);
+                Socket.BeginSend(buffer, 0, buffer.Length, SocketFlags.None, pfnSendAsyncCallback, buffer);
             else
                 Message("Soquete está desconectado!");
         }
 
         public void SendPing()
         {
-            _bufferToSend = Ping;
-            Send();
+            Send(Ping);
         }
 
         public void SendPong()
         {
-            _bufferToSend = Pong;
-            Send();
+            Send(Pong);
         }
 
         //Calback de envio 
         private void SendCallback(IAsyncResult ar)
         {
-            var _Client = (ClientSocket)ar.AsyncState;
+            var _Client = this;
+            var buffer = (byte[])ar.AsyncState;
             int sendSize;
             SocketError responseCode;
 
@@ -240,8 +244,8 @@ namespace Selvatro.SocketClient
                 e.Data.Add("IP:Porta", _Client.Socket.LocalEndPoint);
                 Error(e);
             }
-            else if (sendSize != _Client._bufferToSend.Length)
-                Error($"Envio de bytes enviados difere do armazenado: {sendSize} / {_Client._bufferToSend.Length}");
+            else if (sendSize != buffer.Length)
+                Error($"Envio de bytes enviados difere do armazenado: {sendSize} / {buffer.Length}");
 
             _Client._bufferToSend = Array.Empty<byte>();
         }

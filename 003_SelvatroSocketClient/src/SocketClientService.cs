@@ -43,6 +43,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
     private CancellationTokenSource? cts = null;
     private bool isDisposed = false;
     private bool isDisposing = false;
+    private readonly object _estado = new();
     
     private System.Timers.Timer testaConexao = new System.Timers.Timer();
     private DateTime lastTryReconect = DateTime.Now;
@@ -210,7 +211,10 @@ public class SocketClientService : EventBaseClass, ISocketClientService
                     while (!cts.IsCancellationRequested)
                     {
                         conectado = _clientSocket.Socket.IsSocketConnected();
-                        if (conectado != Conectado)
+                        // Under the lock Desconecta sets false in, so a poll that saw the socket up
+                        // before Desconecta does not mark this service connected after it.
+                        lock (_estado)
+                        if (conectado != Conectado && !cts.IsCancellationRequested)
                         {
                             if(!conectado) Message("Aparentemente conexão com serviço caiu ou não aconteceu");
                             else Message("Conectado com serviço");
@@ -337,19 +341,24 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         {
             // Replies are matched to pending requests by ID. Unmatched messages are still
             // processed below.
-            var index = _integradorList.FindIndex(m=>m.ID == integrador.ID);
-            if (index > -1)
+            // The receive thread reads and removes while senders add: one at a time.
+            lock (_integradorList)
             {
-                var integradorInList = _integradorList[index];
-                Message($"Mensagem {integrador.ID} respondida [{integradorInList.Metodo ?? integradorInList.Action.ToString()} OK:{integrador.Ok}]");
-                if (!string.IsNullOrEmpty(integradorInList.Message)) Message(integradorInList.Message);
-                _integradorList.RemoveAt(index);
-
-                if (_integradorList.Count > 0)
+                var index = _integradorList.FindIndex(m=>m.ID == integrador.ID);
+                if (index > -1)
                 {
-                    var msgPendenteList = string.Join(';', _integradorList.Select(m => m.ToDisplay()));
-                    Message($"Há {_integradorList.Count} mensagem(ns) sem resposta: {msgPendenteList}");
+                    var integradorInList = _integradorList[index];
+                    Message($"Mensagem {integrador.ID} respondida [{integradorInList.Metodo ?? integradorInList.Action.ToString()} OK:{integrador.Ok}]");
+                    if (!string.IsNullOrEmpty(integradorInList.Message)) Message(integradorInList.Message);
+                    _integradorList.RemoveAt(index);
+
+                    if (_integradorList.Count > 0)
+                    {
+                        var msgPendenteList = string.Join(';', _integradorList.Select(m => m.ToDisplay()));
+                        Message($"Há {_integradorList.Count} mensagem(ns) sem resposta: {msgPendenteList}");
+                    }
                 }
+            
             }
             
             // A refused or unanswered identity is resent and not forwarded. An accepted one is
@@ -389,8 +398,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
             Message("Socket desconectado");
             return false;
         }
-        _clientSocket.BufferToSend = data;
-        _clientSocket.Send();
+        _clientSocket.Send(data);
         return true;
     }
 
@@ -399,7 +407,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         Message($"Enviar [{integrador.Metodo ?? integrador.Action.ToString()}]: [{integrador.Type}]");
         if (_clientSocket?.Socket != null)
         {
-            _integradorList.Add(integrador);
+            lock (_integradorList) _integradorList.Add(integrador);
             byte[] data = Conversores.ToJsonUtf8(integrador);
             return SendData(data);
             
@@ -416,10 +424,8 @@ public class SocketClientService : EventBaseClass, ISocketClientService
             Message("Socket desconectado");
             return false;
         }
-        _clientSocket.BufferToSend = data;
-        
         // Success only when SendAsyncWithTimeout reports a positive count.
-        if ((await _clientSocket.SendAsyncWithTimeout()) > 0) return true;
+        if ((await _clientSocket.SendAsyncWithTimeout(data)) > 0) return true;
         return false;
     }
 
@@ -435,7 +441,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         }
         // Added to the pending list before transmission. A failed send stays listed until a reply
         // with the same ID arrives.
-        _integradorList.Add(integrador);
+        lock (_integradorList) _integradorList.Add(integrador);
         byte[] data = Conversores.ToJsonUtf8(integrador);
         return await SendDataAsync(data);
     }
@@ -449,7 +455,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         }
         _clientSocket.Desconecta();
         testaConexao.Stop();
-        Conectado = false;            
+        lock (_estado) Conectado = false;            
     }
     
     protected virtual void Dispose(bool disposing)
