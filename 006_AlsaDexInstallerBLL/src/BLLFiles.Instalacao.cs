@@ -23,7 +23,6 @@ namespace AlsaDex.Installer.BLL
                     var cliente = new ClientUAC(api, FileTools.Combina(FileTools.ConfigFolder, "UAC"));
                     cliente.MessageEvent += Message;
                     cliente.ErroEvent += Error;
-                    cliente.ExceptionEvent += Error;
                     uac = cliente;
                 }
                 return uac;

@@ -22,7 +22,6 @@ namespace AlsaDex.Installer.BLL
             api = new ApiService(configuracoes);
             api.MessageEvent += Message;
             api.ErroEvent += Error;
-            api.ExceptionEvent += Error;
         }
 
         /// <summary>
@@ -168,7 +167,6 @@ namespace AlsaDex.Installer.BLL
             uac?.Dispose();
             api.MessageEvent -= Message;
             api.ErroEvent -= Error;
-            api.ExceptionEvent -= Error;
         }
     }
 }
