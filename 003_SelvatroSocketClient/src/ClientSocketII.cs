@@ -204,7 +204,6 @@ namespace Selvatro.SocketClient
         /// <returns></returns>
         public async Task HandleConnection()
         {
-            bool shouldReconnect = false;
             // The session's own source: ClientStart(config) may replace cts while this loop ends.
             var sessao = cts;
             Message("Na escuta");
@@ -297,13 +296,10 @@ namespace Selvatro.SocketClient
                 if (se.SocketErrorCode == SocketError.ConnectionReset)
                 {
                     Message("Conexão cancelada pelo servidor");
-                    // Tentar reconectar
-                    shouldReconnect = true;
                 }
                 else if (se.SocketErrorCode == SocketError.OperationAborted)
                 {
                     Message("Conexão abortada");
-                    shouldReconnect = true;
                 }
                 else
                     Error(se);
