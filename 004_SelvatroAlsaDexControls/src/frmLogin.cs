@@ -275,14 +275,14 @@ public class frmLogin : ToolSenderForm
 		{
 			Usuario usuario = new() { UserName = user, Senha = senha };
 			string descricao = "Consulta de usuário " + user;
-			// A false result means the request was not sent; the answer arrives later through
-			// SocketClient_OnReceive.
+			// Shown before sending: the answer, through SocketClient_OnReceive, may come before
+			// the send returns. A false result means the request was not sent.
+			lblResponse.Text = "Consultando usuário";
 			if (!await SendToService(usuario, "ConsultaUsuario", descricao))
 			{
 				lblResponse.Text = "Não foi possível consultar usuário";
 				return;
 			}
-			lblResponse.Text = "Consultando usuário";
 		}
 		catch (Exception ex)
 		{
