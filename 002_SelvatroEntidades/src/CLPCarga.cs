@@ -98,11 +98,8 @@ public abstract class CLPCarga : Basico, ICLPCarga
             if (!(RegisterPesoManualEmProducao.Equals(outra.RegisterPesoManualEmProducao))) { c = true; }
             if (!(RegisterStatusManual.Equals(outra.RegisterStatusManual))) { c = true; }
             if (!(RegisterStatusManualEmProducao.Equals(outra.RegisterStatusManualEmProducao))) { c = true; }
-            // Unlike the other checks, this comparison is not negated, so c is set when
-            // CLPPosicaoExtensions.Equals returns true for these two positions; the meaning of the
-            // third argument is defined in CLPPosicaoExtensions.
-            if ((CLPPosicaoExtensions.Equals(LimiteCargaManualValor, outra.LimiteCargaManualValor, true))) { c = true; }
-            if ((CLPPosicaoExtensions.Equals(LimiteCargaManualAcionamento, outra.LimiteCargaManualAcionamento, true))) { c = true; }
+            if (!(LimiteCargaManualValor is null ? outra.LimiteCargaManualValor is null : CLPPosicaoExtensions.Equals(LimiteCargaManualValor, outra.LimiteCargaManualValor, true))) { c = true; }
+            if (!(LimiteCargaManualAcionamento is null ? outra.LimiteCargaManualAcionamento is null : CLPPosicaoExtensions.Equals(LimiteCargaManualAcionamento, outra.LimiteCargaManualAcionamento, true))) { c = true; }
             if (!(RegisterV4M.Equals(outra.RegisterV4M))) { c = true; }
             if (!(RegisterV4A1.Equals(outra.RegisterV4A1))) { c = true; }
             if (!(RegisterV4A2.Equals(outra.RegisterV4A2))) { c = true; }

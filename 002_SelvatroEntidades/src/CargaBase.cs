@@ -660,6 +660,7 @@ public class CargaBase : CLPCarga, ICarga
         data.RegisterOrdemCarga = RegisterOrdemCarga;
         data.RegisterPesoEfetivo = RegisterPesoEfetivo;
         data.RegisterPesoManual = RegisterPesoManual;
+        data.RegisterPesoManualEmProducao = RegisterPesoManualEmProducao;
         data.RegisterPesoVooTeorico = RegisterPesoVooTeorico;
         data.RegisterPesoVooEfetivo = RegisterPesoVooEfetivo;
         data.RegisterProduto = RegisterProduto;
@@ -667,6 +668,7 @@ public class CargaBase : CLPCarga, ICarga
         data.RegisterUmidadeSensor = RegisterUmidadeSensor;
         data.RegisterDivideTraco = RegisterDivideTraco;
         data.RegisterStatusManual = RegisterStatusManual;
+        data.RegisterStatusManualEmProducao = RegisterStatusManualEmProducao;
         data.RegisterV4M = RegisterV4M;
         data.RegisterV4A1 = RegisterV4A1;
         data.RegisterV4A2 = RegisterV4A2;
