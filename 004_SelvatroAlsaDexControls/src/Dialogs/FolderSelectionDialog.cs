@@ -191,9 +191,8 @@ public class FolderSelectionDialog : Form
 
     private void OkClick(object sender, EventArgs e)
     {
-        // The check uses the node's FullPath, but the value returned is the label text: the node's
-        // Tag or a folder just created.
-        if (tvFolders.SelectedNode is null || !FileTools.PastaExiste(tvFolders.SelectedNode.FullPath))
+        // The value returned is the label text: the node's Tag or a folder just created.
+        if (tvFolders.SelectedNode is null || !FileTools.PastaExiste(tvFolders.SelectedNode.Tag?.ToString()))
         {
             MyMessageBox.Show("Selecione uma pasta ou cancele a operação.");
             return;

@@ -59,12 +59,19 @@ namespace AlsaDex.Tests.Installer
                     var dialogo = Application.OpenForms.OfType<FolderSelectionDialog>().FirstOrDefault();
                     if (dialogo is null || !dialogo.Visible) return;
                     usuario.Stop();
+                    // Down the dialog's own tree, from the drive that holds the folder.
                     var arvore = Campo<TreeView>(dialogo, "tvFolders");
-                    var no = new TreeNode(escolhida) { Tag = escolhida };
-                    arvore.Nodes.Add(no);
+                    var no = arvore.Nodes.Cast<TreeNode>().Where(n => escolhida.StartsWith((string)n.Tag)).OrderBy(n => ((string)n.Tag).Length).Last();
+                    foreach (var parte in escolhida.Substring(((string)no.Tag).Length).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        no.Expand();
+                        no = no.Nodes.Cast<TreeNode>().Single(n => n.Text == parte);
+                    }
                     arvore.SelectedNode = no;
                     Chama(dialogo, "OkClick", Campo<Control>(dialogo, "btnOk"));
+                    if (dialogo.Visible) Chama(dialogo, "CancelClick", Campo<Control>(dialogo, "btnCancel"));
                 };
+                using var respostas = new Respostas(DialogResult.OK);
                 try
                 {
                     usuario.Start();
