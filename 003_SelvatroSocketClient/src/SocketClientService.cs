@@ -431,12 +431,12 @@ public class SocketClientService : EventBaseClass, ISocketClientService
 
     private async Task<bool> SendDataAsync(IIntegrador integrador)
     {
-        // Awaiting ClientConnect runs its loop until the token is cancelled, so false comes back
-        // only after that.
+        // Reconnecting is left to the running connect loop; where none runs (none started, or
+        // after Desconecta) one is started without waiting on it, and false comes back at once.
         if (_clientSocket?.Socket == null || _clientSocket.IsDisposed || _clientSocket.Socket.IsDisposed)
         {
             Message("Serviço está offline");
-            await ClientConnect();
+            if (cts == null || cts.IsCancellationRequested) ClientConnect();
             return false;
         }
         // Added to the pending list before transmission. A failed send stays listed until a reply

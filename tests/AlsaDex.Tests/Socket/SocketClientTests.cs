@@ -85,6 +85,22 @@ namespace AlsaDex.Tests.Socket
             Assert.True(await Sessao.Espera(() => sessao.Recebidos.Any(r => r.ID == enviado?.ID && r.Ok == true)));
         }
 
+        [Fact]
+        public async Task EnviarComServicoParado_FalsoLogoEUmaConexaoAoVoltar()
+        {
+            using var sessao = await new Sessao(nameof(SocketClientService)).Identifica();
+            sessao.Servico.Stop();
+            Assert.True(await Sessao.Espera(() => sessao.Mudancas.Contains(false)));
+            var envio = sessao.Cliente.EnviarAsync(Integrador.FromString("fora"));
+            Assert.Same(envio, await Task.WhenAny(envio, Task.Delay(1000)));
+            Assert.Null(await envio);
+            sessao.Servico.Start();
+            Assert.True(await Sessao.Espera(() => sessao.Identificada != null && sessao.Cliente.Conectado, 10000));
+            var enviado = await sessao.Cliente.EnviarAsync(Integrador.FromString("de volta"));
+            Assert.True(await Sessao.Espera(() => sessao.Recebidos.Any(r => r.ID == enviado?.ID && r.Ok == true)));
+            Assert.Single(sessao.Servico.Conexoes);
+        }
+
         [Theory]
         [MemberData(nameof(Sessao.Tipos), MemberType = typeof(Sessao))]
         public async Task ClientStartComConfig_PassaParaOutroServico(string tipo)
