@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using JCS;
 using Selvatro.AlsaDex.Controls;
 using Selvatro.AlsaDex.Controls.Controls;
 using Selvatro.AlsaDex.Controls.Dialogs;
@@ -74,6 +75,7 @@ namespace AlsaDex.Controles.Exemplo
                 umidade.Tag = this;
                 umidade.Show();
             });
+            botoes.Controls.Add(new ToggleSwitch { Name = "tglJCS", Size = new Size(100, 40), Margin = new Padding(3, 10, 3, 3), Renderer = new ToggleSwitchSelvatroRenderer() });
             Shown += (s, e) => Vincula();
         }
 

@@ -16,7 +16,6 @@ namespace JCS
 
         public void RenderBackground(PaintEventArgs e)
         {
-            if (ToggleSwitch == null) return;
             var control = new Rectangle(0, 0, ToggleSwitch.Width, ToggleSwitch.Height);
             var button = GetButtonRectangle();
             int total = control.Width - button.Width;
@@ -29,7 +28,6 @@ namespace JCS
 
         public void RenderControl(PaintEventArgs e)
         {
-            if (ToggleSwitch == null) return;
             var button = GetButtonRectangle();
             if (button.Width > 0) RenderButton(e.Graphics, button);
         }
@@ -38,9 +36,8 @@ namespace JCS
         public abstract void RenderLeftToggleField(Graphics g, Rectangle leftRectangle, int totalToggleFieldWidth);
         public abstract void RenderRightToggleField(Graphics g, Rectangle rightRectangle, int totalToggleFieldWidth);
         public abstract void RenderButton(Graphics g, Rectangle buttonRectangle);
-
-        public virtual int GetButtonWidth() => ToggleSwitch.Height;
-        public virtual Rectangle GetButtonRectangle() => GetButtonRectangle(GetButtonWidth());
-        public virtual Rectangle GetButtonRectangle(int buttonWidth) => new Rectangle(ToggleSwitch.ButtonValue, 0, buttonWidth, buttonWidth);
+        public abstract int GetButtonWidth();
+        public abstract Rectangle GetButtonRectangle();
+        public abstract Rectangle GetButtonRectangle(int buttonWidth);
     }
 }
