@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Selvatro.AlsaDex.Controls;
 using Selvatro.AlsaDex.Controls.Forms;
@@ -131,6 +133,27 @@ namespace AlsaDex.Tests.Controles
                 j.Agregado.CaixaSilo.EmUso = true;
                 carga.Carga = j.Agregado;
                 Assert.True(carga.Visible);
+            });
+        }
+
+        [Fact]
+        public void ChaveJCS_DesenhadaPeloRenderer_CliqueLiga()
+        {
+            using var planta = new Planta();
+            NaJanela(() =>
+            {
+                var chave = (JCS.ToggleSwitch)planta.Janela.Controls.Find("tglJCS", true).Single();
+                Color Botao()
+                {
+                    using var imagem = new Bitmap(chave.Width, chave.Height);
+                    chave.DrawToBitmap(imagem, new Rectangle(Point.Empty, chave.Size));
+                    var r = chave.Renderer.GetButtonRectangle();
+                    return imagem.GetPixel(r.X + r.Width / 2, r.Y + r.Height / 2);
+                }
+                Assert.Equal(Color.White.ToArgb(), Botao().ToArgb());
+                chave.GetType().GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chave, [new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)]);
+                Assert.True(chave.Checked);
+                Assert.Equal(Color.FromArgb(98, 0, 238).ToArgb(), Botao().ToArgb());
             });
         }
 
