@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Windows.Forms;
 using AlsaDex.Installer.BLL;
 using AlsaDex.Installer.WinForms;
@@ -46,13 +47,19 @@ namespace AlsaDex.Tests.Installer
         {
             using var pasta = new PastaTemporaria(SemServidor);
             antes?.Invoke();
+            NoInstalador(form => usa(form, pasta));
+        }
+
+        /// <summary>Opens the installer on the current settings, lets <paramref name="usa"/> work in it, then closes it.</summary>
+        static void NoInstalador(Action<frmInstalador> usa)
+        {
             NaJanela(() =>
             {
                 var form = new frmInstalador();
                 try
                 {
                     MostraEEspera(form);
-                    usa(form, pasta);
+                    usa(form);
                 }
                 finally
                 {
@@ -60,6 +67,19 @@ namespace AlsaDex.Tests.Installer
                 }
             });
         }
+
+        /// <summary>Clicks the window's button <paramref name="nome"/> and waits until its job is over.</summary>
+        static void Clica(Form form, string nome)
+        {
+            var botao = Campo<Button>(form, nome);
+            Assert.True(botao.Enabled, nome + " desabilitado");
+            botao.PerformClick();
+            Assert.True(Espera(() => !Campo<Control>(form, "pbGif").Visible), Mensagem(form));
+        }
+
+        static string Mensagem(Form form) => Campo<Control>(form, "lblMsg").Text;
+
+        static string Dica(Form form, string nome) => SelvatroForm.ToolTipForAll.GetToolTip(Campo<Control>(form, nome));
 
         [Fact]
         public void Inicio_HostMostraInstaladorComAsConfiguracoesSalvas()
@@ -229,6 +249,86 @@ namespace AlsaDex.Tests.Installer
 
                 Assert.True(Espera(() => Texto(form, "txtServicePort").Text == "7979"));
                 Assert.Equal("7979", Texto(form, "txtServicePort2").Text);
+            });
+        }
+
+        [Fact]
+        public void Servico_VerificaBaixaInstalaAtualizaConfiguraEReinicia()
+        {
+            using var teste = new ServidorDeTeste();
+            teste.ServeAuxiliar();
+            string servico = teste.Pasta.Configuracoes.InstallerServiceDirectory, exe = Path.Combine(servico, "AlsaDex.exe");
+            NoInstalador(form =>
+            {
+                Assert.Equal("Nenhuma versão disponível.", Dica(form, "btnServiceDownload"));
+                teste.Serve("File", "AlsaDex.Service.7z");
+                teste.Serve("Configs", "AlsaDex.Service.Configs.7z");
+                Clica(form, "btnVerificaWeb");
+                Assert.Equal("Versão disponível: 1.2.3.4", Dica(form, "btnServiceDownload"));
+
+                Clica(form, "btnServiceDownload");
+                Assert.True(File.Exists(Path.Combine(servico, "AlsaDex.Service.7z")));
+                Clica(form, "btnServiceInstaller");
+                Assert.Equal("Serviço AlsaDex.Service.7z instalado e iniciado.", Mensagem(form));
+                Assert.True(File.Exists(exe));
+                string servicos = File.ReadAllText(Path.Combine(teste.Pasta.Raiz, "Configs", "UAC", "servicos.json"));
+                Assert.Contains("\"Nome\":\"AlsaDex\"", servicos);
+                Assert.Contains("\"Estado\":\"Running\"", servicos);
+
+                // Installed already: stopped, extracted again and started, not registered twice.
+                File.Delete(exe);
+                Clica(form, "btnServiceInstaller");
+                Assert.Equal("Serviço AlsaDex.Service.7z instalado e iniciado.", Mensagem(form));
+                Assert.True(File.Exists(exe));
+
+                Clica(form, "btnServiceConfigDownload");
+                Clica(form, "btnServiceConfigInstaller");
+                Assert.True(File.Exists(Path.Combine(servico, "Configs", "AlsaDex.exe")));
+
+                // Refreshed, the window finds the installed service and the archive it keeps.
+                Clica(form, "btnVerificaWeb");
+                Assert.Equal("Já há uma cópia do aplicativo no local. Versão 1.2.3.4", Dica(form, "pbServiceExist"));
+                Assert.Equal("Instalador do serviço local: 1.2.3.4", Dica(form, "btnServiceInstaller"));
+                Clica(form, "btnServiceRestart");
+                Assert.StartsWith("Serviço reiniciado com sucesso às", Dica(form, "btnServiceRestart"));
+            });
+        }
+
+        [Fact]
+        public void DesktopEIntegrador_BaixaEncerraOExecutavelInstalaECriaAtalho()
+        {
+            using var teste = new ServidorDeTeste();
+            teste.ServeAuxiliar();
+            teste.Serve("File", "AlsaDex.Desktop.7z");
+            teste.Serve("File", "AlsaDex.Integrador.7z");
+            string atalhos = Path.Combine(teste.Pasta.Raiz, "Configs", "UAC");
+            NoInstalador(form =>
+            {
+                foreach (var (app, pasta, iniciaComWindows) in new[] { ("Desktop", teste.Pasta.Configuracoes.InstallerDesktopDirectory, false), ("Integrador", teste.Pasta.Configuracoes.InstallerMiddlewareDirectory, true) })
+                {
+                    Assert.Equal("Versão disponível: 1.2.3.4", Dica(form, $"btn{app}Download"));
+                    Clica(form, $"btn{app}Download");
+                    Assert.True(File.Exists(Path.Combine(pasta, $"AlsaDex.{app}.7z")));
+
+                    // A running program in place of the installed executable.
+                    string exe = Path.Combine(pasta, "AlsaDex.exe");
+                    File.Copy("/bin/sleep", exe);
+                    using var rodando = Process.Start(new ProcessStartInfo(exe, "30") { UseShellExecute = false });
+                    try
+                    {
+                        Clica(form, $"btn{app}Installer");
+                        Assert.True(rodando.WaitForExit(5000));
+                    }
+                    finally
+                    {
+                        if (!rodando.HasExited)
+                            rodando.Kill();
+                    }
+                    Assert.Equal($"Aplicativo AlsaDex.{app}.7z instalado.", Mensagem(form));
+                    Assert.Equal(3072, new FileInfo(exe).Length);
+                    Assert.Contains(new Uri(exe).AbsoluteUri, File.ReadAllText(Path.Combine(atalhos, "AlsaDex.url")));
+                    Assert.Equal(iniciaComWindows, File.Exists(Path.Combine(atalhos, "Startup", "AlsaDex.url")));
+                }
             });
         }
     }

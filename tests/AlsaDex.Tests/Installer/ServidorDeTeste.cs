@@ -7,7 +7,7 @@ namespace AlsaDex.Tests.Installer
 {
     /// <summary>
     /// A PastaTemporaria, the update-server stand-in serving its "Servidor" subfolder on a free
-    /// loopback port, and a BLLFiles pointed at it that records its messages and errors.
+    /// loopback port, and (on first use) a BLLFiles pointed at it that records its messages and errors.
     /// </summary>
     public sealed class ServidorDeTeste : IDisposable
     {
@@ -16,7 +16,7 @@ namespace AlsaDex.Tests.Installer
         public PastaTemporaria Pasta { get; }
         public string PastaServidor { get; }
         public ServidorAtualizacao? Servidor { get; }
-        public BLLFiles Files { get; }
+        BLLFiles? files;
         public List<string> Mensagens { get; } = [];
         public List<string> Erros { get; } = [];
 
@@ -31,9 +31,20 @@ namespace AlsaDex.Tests.Installer
             PastaServidor = Path.Combine(Pasta.Raiz, "Servidor");
             if (ligado)
                 Servidor = new ServidorAtualizacao(porta, PastaServidor);
-            Files = new BLLFiles(new ConfiguracoesBLL().Get());
-            Files.MessageEvent += (m, o, l, p) => Mensagens.Add(m);
-            Files.ErroEvent += (m, o, l, p) => Erros.Add(m);
+        }
+
+        public BLLFiles Files
+        {
+            get
+            {
+                if (files == null)
+                {
+                    files = new BLLFiles(new ConfiguracoesBLL().Get());
+                    files.MessageEvent += (m, o, l, p) => Mensagens.Add(m);
+                    files.ErroEvent += (m, o, l, p) => Erros.Add(m);
+                }
+                return files;
+            }
         }
 
         /// <summary>Puts the test archive under a name in a subfolder of the served folder.</summary>
@@ -43,9 +54,16 @@ namespace AlsaDex.Tests.Installer
             File.Copy(Arquivo7z, Path.Combine(PastaServidor, subpasta, nome));
         }
 
+        /// <summary>Serves the elevated helper's stand-in, which ClientUAC downloads when it first needs it.</summary>
+        public void ServeAuxiliar()
+        {
+            Directory.CreateDirectory(Path.Combine(PastaServidor, "InstallerFiles", "UAC"));
+            File.Copy(typeof(UACHelper.Program).Assembly.Location, Path.Combine(PastaServidor, "InstallerFiles", "UAC", "UACHelper.exe"));
+        }
+
         public void Dispose()
         {
-            Files.Dispose();
+            files?.Dispose();
             Servidor?.Dispose();
             Pasta.Dispose();
         }
