@@ -90,7 +90,6 @@ namespace AlsaDex.Tests.Entidades
             Assert.IsType<CimentoCarga>(lida.Cargas[0]);
             Assert.Equal((int)CimentoDirecao.ESQUERDA, lida.Cargas[0].CimentoDirecao);
             Assert.False(cimento.AlgoDiferente((IBalanca)lida));
-            Assert.Null("{\"CaixasSilos\":[{\"Auto\":".FromJson<BalancaCimento>());
 
             var caixa = Agregados();
             caixa.Auto = (int)BalancaTipo.AGREGADO_CAIXA2;

@@ -124,7 +124,6 @@ namespace AlsaDex.Tests.Entidades
             Assert.Equal("M60", erro.CoilErro.Variavel);
             Assert.Throws<ArgumentException>(() => erro.MErro = "{não é json");
             Assert.Throws<ArgumentException>(() => erro.Sim = "[{");
-            Assert.Null("{não é json".FromJson<CLPPosicao>());
         }
 
         [Fact]

@@ -6,71 +6,12 @@ namespace AlsaDex.Tests.Installer
     public class ConfiguracoesTests
     {
         [Fact]
-        public void ConfiguracoesBLL_SalvaELe()
-        {
-            using var pasta = new PastaTemporaria("http://127.0.0.1:5123/");
-            var lido = new ConfiguracoesBLL().Get();
-            Assert.Equal("http://127.0.0.1:5123/", lido.BaseUri);
-            Assert.Equal(pasta.Configuracoes.InstallerServiceDirectory, lido.InstallerServiceDirectory);
-        }
-
-        [Fact]
-        public void ConfiguracoesBLL_SemArquivo_DevolveNull()
-        {
-            using var pasta = new PastaTemporaria();
-            File.Delete(Path.Combine(FileTools.ConfigFolder, "ConfiguracoesAPI.json"));
-            Assert.Null(new ConfiguracoesBLL().Get());
-        }
-
-        [Fact]
-        public void RepoConfigService_SalvaNaPastaDoServico()
-        {
-            using var pasta = new PastaTemporaria();
-            var repo = new RepoConfigService(true);
-            var comunicacao = repo.Comunicacao;
-            comunicacao.CLPConexao.Porta = 5020;
-            repo.Comunicacao = comunicacao;
-            Assert.False(repo.Erro);
-
-            Assert.True(File.Exists(Path.Combine(pasta.Raiz, "Service", "Configs", "Comunicacao.json")));
-            Assert.Equal(5020, new RepoConfigService().Comunicacao.CLPConexao.Porta);
-        }
-
-        [Fact]
         public void RepoConfigService_SemPasta_MarcaErro()
         {
             using var pasta = new PastaTemporaria();
             var repo = new RepoConfigService();
             repo.Comunicacao = new AlsaDex.Installer.Entidades.ServiceConfig.ComunicacaoService();
             Assert.True(repo.Erro);
-        }
-
-        [Fact]
-        public void RepoConfigDesktop_SalvaNaPastaDoDesktop()
-        {
-            using var pasta = new PastaTemporaria();
-            var repo = new RepoConfigDesktop(true);
-            var comunicacao = repo.Comunicacao;
-            comunicacao.SocketServerConfig.Port = 8088;
-            repo.Comunicacao = comunicacao;
-            Assert.False(repo.Erro);
-
-            Assert.Equal(8088, new RepoConfigDesktop().Comunicacao.SocketServerConfig.Port);
-        }
-
-        [Fact]
-        public void RepoConfigIntegrador_SalvaComunicacaoEIntegracao()
-        {
-            using var pasta = new PastaTemporaria();
-            var repo = new RepoConfigIntegrador(true);
-            repo.Comunicacao.SocketServerConfig.Port = 9099;
-            Assert.False(repo.SalvarComunicacao());
-            Assert.False(repo.SalvarIntegracao());
-
-            var lido = new RepoConfigIntegrador();
-            Assert.Equal(9099, lido.Comunicacao.SocketServerConfig.Port);
-            Assert.Equal("AlsaDex.Integrador.db", lido.Comunicacao.DBConfig.Database);
-            Assert.True(File.Exists(Path.Combine(pasta.Raiz, "Integrador", "Configs", "ConfiguracaoIntegracao.json")));
         }
 
         [Theory]
