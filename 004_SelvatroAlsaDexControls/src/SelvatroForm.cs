@@ -469,7 +469,7 @@ namespace Selvatro.AlsaDex.Controls
                 bool speciaReated = false;
                 // For posicionar the payload is deserialized, so the text can show the variable
                 // and value being set instead of the type name.
-                if (integrador.Action == Acao.SEND)
+                if (integrador.Action == Acao.posicionar)
                 {
                     var o = Conversores.FromJson(integrador.ObjetoUtf8!, integrador.Type!);
                     if (o is CLPPosicao posicao)
