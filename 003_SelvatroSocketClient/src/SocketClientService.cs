@@ -243,6 +243,9 @@ public class SocketClientService : EventBaseClass, ISocketClientService
                 }
                 catch (ObjectDisposedException)
                 {
+                    // Desconecta disposes cts under a running loop: its Token then throws here, and
+                    // the loop ends without touching the socket Desconecta is closing.
+                    if (cts.IsCancellationRequested) break;
                     // Drops the disposed socket and rebuilds the ClientSocket; the next round
                     // creates a fresh socket.
                     if (_clientSocket != null && _clientSocket.Socket != null)
@@ -433,7 +436,8 @@ public class SocketClientService : EventBaseClass, ISocketClientService
     {
         // Reconnecting is left to the running connect loop; where none runs (none started, or
         // after Desconecta) one is started without waiting on it, and false comes back at once.
-        if (_clientSocket?.Socket == null || _clientSocket.IsDisposed || _clientSocket.Socket.IsDisposed)
+        // A socket the service closed is not disposed until the loop's next round: IsActive sees it.
+        if (_clientSocket?.Socket == null || _clientSocket.IsDisposed || _clientSocket.Socket.IsDisposed || !_clientSocket.IsActive)
         {
             Message("Serviço está offline");
             if (cts == null || cts.IsCancellationRequested) ClientConnect();
