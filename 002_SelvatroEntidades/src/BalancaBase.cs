@@ -143,6 +143,9 @@ public partial class BalancaBase : CLPBalanca, IBalanca {
     if (!UsaInsuflador.Equals(outra.UsaInsuflador)) {
       return true;
     }
+    if (!HabilitaLimiteCargaManual.Equals(outra.HabilitaLimiteCargaManual)) {
+      return true;
+    }
 
     if (base.AlgoDiferente(outra)) {
       return true;
