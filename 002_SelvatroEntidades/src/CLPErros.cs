@@ -408,7 +408,7 @@ namespace Selvatro.Entidades
 			// hashes as 9.
 			if (obj.CodigoErro > 0 && obj.RegisterErro != null && !obj.RegisterErro.ErroCadastro) return (obj.RegisterErro.Posicao ^ obj.CodigoErro).GetHashCode();
 			if (obj.CoilErro != null && !obj.CoilErro.ErroCadastro) return obj.CoilErro.Posicao.GetHashCode();
-			return obj.Auto.GetHashCode();
+			return obj.CodigoErro.GetHashCode();
 		}
 	}
 }
