@@ -31,8 +31,7 @@ public class CLPLeitura : CLPPosicao, IAuto, IDescricao, IToString
     public static IEnumerable<IEnumerable<CLPLeitura>> ListaLeituraOrganizada(IEnumerable<CLPLeitura> lista)
     {
         final.Clear();
-        // Types are grouped before positions, so a batch starts within one type, though the index
-        // limit below can let a batch run into the next type.
+        // Types are grouped before positions, so a batch starts within one type and stays in it.
         var c = lista.OrderBy(m => m.TipoVariavel).ThenBy(m => m.Posicao).ToList();
         List<CLPLeitura> k = default;
         var max = 125;
@@ -44,8 +43,8 @@ public class CLPLeitura : CLPPosicao, IAuto, IDescricao, IToString
                 {
                     c[j]
                 };
-                // The limit is an index into the sorted list, not a count inside the batch, so it
-                // is only set from the batch's first entry.
+                // The limit is a count inside the batch, so it is only set from the batch's first
+                // entry.
                 max = c[j].TipoVariavel == CoilRegister.COIL ? 899 : 125;//Para caso o usuário deseje ler várias variáveis em sequencia 0..899. Coils as vezes o acesso e rápido já p/ register tem que ser pequeno. 0..125 para register
                 continue;
             }
@@ -53,10 +52,10 @@ public class CLPLeitura : CLPPosicao, IAuto, IDescricao, IToString
             var anterior = c[j - 1];
 
 
-            // An entry joins the batch when its position is the previous one plus one, or while
-            // its list index j is still below max. Example: positions 1, 2 and 10 at j 0..2 with
-            // max 125 all go into one batch.
-            if (atual.Posicao - 1 == anterior.Posicao || j < max)
+            // An entry joins the batch when its position is the previous one plus one, its type is
+            // the same, and the batch still holds fewer than max entries. Example: positions 1, 2
+            // and 10 give the batches 1..2 and 10.
+            if (atual.Posicao - 1 == anterior.Posicao && atual.TipoVariavel == anterior.TipoVariavel && k.Count < max)
                 k.Add(atual);
             else
             {

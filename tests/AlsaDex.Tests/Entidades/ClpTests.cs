@@ -64,9 +64,11 @@ namespace AlsaDex.Tests.Entidades
             Assert.Equal(new[] { new[] { 3 }, new[] { 1, 2 }, new[] { 5 } }, lotes);
             Assert.Null(CLPLeituraEscrita.ListaLeituraOrganizada(new[] { le(CoilRegister.COIL, 1, false) }));
 
-            // The first 125 registers go in one request; past them only a sequence shares one.
+            // Only a sequence of one type shares a request, of at most 125 registers.
             var registers = Enumerable.Range(0, 130).Select(i => new CLPLeitura($"MW{i * 2}"));
-            Assert.Equal(new[] { 125, 1, 1, 1, 1, 1 }, CLPLeitura.ListaLeituraOrganizada(registers).Select(l => l.Count()).ToArray());
+            Assert.All(CLPLeitura.ListaLeituraOrganizada(registers), l => Assert.Single(l));
+            var sequencia = Enumerable.Range(0, 130).Select(i => new CLPLeitura($"MW{i}")).Append(new CLPLeitura("M5"));
+            Assert.Equal(new[] { 1, 125, 5 }, CLPLeitura.ListaLeituraOrganizada(sequencia).Select(l => l.Count()).ToArray());
         }
 
         [Fact]
