@@ -48,9 +48,9 @@ public class CLPLeituraEscrita : Basico, IToString
             var atual = c.ElementAt(j);
             var anterior = c.ElementAt(j - 1);
 
-            // Unlike CLPLeitura there is no size limit, so only gaps and type order split batches,
-            // and a batch may run from one type into the next.
-            if (atual.Posicao - 1 == anterior.Posicao)
+            // Unlike CLPLeitura there is no size limit, so only gaps and type changes split batches,
+            // and a batch never runs from one type into the next.
+            if (atual.Tipo == anterior.Tipo && atual.Posicao - 1 == anterior.Posicao)
                 k.Add(atual);
             else
             {

@@ -59,9 +59,9 @@ namespace AlsaDex.Tests.Entidades
             CLPLeituraEscrita le(CoilRegister tipo, int posicao, bool ler = true) => new() { Tipo = tipo, Posicao = posicao, Ler = ler };
             var lotes = CLPLeituraEscrita.ListaLeituraOrganizada(new[]
             {
-                le(CoilRegister.REGISTER, 5), le(CoilRegister.REGISTER, 1), le(CoilRegister.COIL, 3), le(CoilRegister.REGISTER, 2), le(CoilRegister.REGISTER, 9, false),
+                le(CoilRegister.REGISTER, 5), le(CoilRegister.REGISTER, 1), le(CoilRegister.COIL, 0), le(CoilRegister.REGISTER, 2), le(CoilRegister.REGISTER, 9, false),
             }).Select(l => l.Select(m => m.Posicao).ToArray()).ToArray();
-            Assert.Equal(new[] { new[] { 3 }, new[] { 1, 2 }, new[] { 5 } }, lotes);
+            Assert.Equal(new[] { new[] { 0 }, new[] { 1, 2 }, new[] { 5 } }, lotes);
             Assert.Null(CLPLeituraEscrita.ListaLeituraOrganizada(new[] { le(CoilRegister.COIL, 1, false) }));
 
             // Only a sequence of one type shares a request, of at most 125 registers.
