@@ -127,9 +127,10 @@ namespace Selvatro.Entidades
         public virtual bool AlgoDiferente(ICLPMisturador outra)
         {
             // Reports true at the first differing field, so the order of checks only affects
-            // speed. CoilPausa is never compared, so a change to the pause coil alone returns
-            // false and is not persisted.
+            // speed.
             if (!string.Equals(this.Descricao, outra.Descricao))
+                return true;
+            if (!this.CoilPausa.Equals(outra.CoilPausa))
                 return true;
             // CoilFechada and CoilLigado are plain ints, so 0 and an unset value compare equal.
             // The nullable coils and registers, by contrast, treat null and 0 as different values.
@@ -145,18 +146,18 @@ namespace Selvatro.Entidades
                 return true;
             if (!this.RegisterTempoMisturaInicial.Equals(outra.RegisterTempoMisturaInicial))
                 return true;
-            // These CLPPosicao fields use Equals on the instance itself, so a null here throws
-            // NullReferenceException. Unless CLPPosicao overrides Equals, two separately loaded
+            // These CLPPosicao fields are compared with object.Equals, so a null on only one side
+            // counts as a difference. Unless CLPPosicao overrides Equals, two separately loaded
             // objects with the same content count as different.
-            if (!this.ConfigTempoComportaAberta.Equals(outra.ConfigTempoComportaAberta))
+            if (!object.Equals(this.ConfigTempoComportaAberta, outra.ConfigTempoComportaAberta))
                 return true;
-            if (!this.TempoComportaNaoFechou.Equals(outra.TempoComportaNaoFechou))
+            if (!object.Equals(this.TempoComportaNaoFechou, outra.TempoComportaNaoFechou))
                 return true;
-            if (!this.TempoComportaNaoAbriu.Equals(outra.TempoComportaNaoAbriu))
+            if (!object.Equals(this.TempoComportaNaoAbriu, outra.TempoComportaNaoAbriu))
                 return true;
-            if (!this.ConfigTempoMisturaFinal.Equals(outra.ConfigTempoMisturaFinal))
+            if (!object.Equals(this.ConfigTempoMisturaFinal, outra.ConfigTempoMisturaFinal))
                 return true;
-            if (!this.ConfigTempoMisturaInicial.Equals(outra.ConfigTempoMisturaInicial))
+            if (!object.Equals(this.ConfigTempoMisturaInicial, outra.ConfigTempoMisturaInicial))
                 return true;
             if (!this.RegisterRepeticoes.Equals(outra.RegisterRepeticoes))
                 return true;
@@ -164,7 +165,7 @@ namespace Selvatro.Entidades
                 return true;
             if (!this.RegisterRepeticaoAtual.Equals(outra.RegisterRepeticaoAtual))
                 return true;
-            if (!this.TipoComporta.Equals(outra.TipoComporta))
+            if (!object.Equals(this.TipoComporta, outra.TipoComporta))
                 return true;
             if (!this.CoilMassaPronta.Equals(outra.CoilMassaPronta))
                 return true;

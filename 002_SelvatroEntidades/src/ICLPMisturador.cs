@@ -40,6 +40,8 @@ namespace Selvatro.Entidades
 
         int? CoilAberturaUI { get; set; }
 
+        int? CoilPausa { get; set; }
+
         int? CoilAutomatico { get; set; }
 
         int? CoilMassaPronta { get; set; }

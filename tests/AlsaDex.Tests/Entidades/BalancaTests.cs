@@ -56,6 +56,8 @@ namespace AlsaDex.Tests.Entidades
             Assert.Throws<ArgumentException>(() => new BalancaCimento().AlgoDiferente((IBalanca)new BalancaFibra()));
             Assert.Throws<ArgumentException>(() => balanca.Cargas[0].AlgoDiferente(new AguaCarga { Descricao = "Água" }));
             Assert.True(new CargaBase { Fino = 1 }.AlgoDiferente((ICarga)new CargaBaseMqtt(new CargaBase { Fino = 2 })));
+            Assert.False(new Misturador().AlgoDiferente(new Misturador()));
+            Assert.True(new Misturador { CoilPausa = 5 }.AlgoDiferente(new Misturador()));
 
             // A box against its saved copy: the manual registers and limits come along.
             var caixa = new AgregadoCarga { Auto = 1, RegisterPesoManualEmProducao = 402, RegisterStatusManualEmProducao = 403, LimiteCargaManualValor = new CLPPosicao("MW420", 50) };
