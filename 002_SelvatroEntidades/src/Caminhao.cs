@@ -102,6 +102,11 @@ namespace Selvatro.Entidades
                 return true;
             }
 
+            if (!string.Equals(CodigoIntegracao, caminhao.CodigoIntegracao))
+            {
+                return true;
+            }
+
             if (!string.Equals(Descricao, caminhao.Descricao))
             {
                 return true;
