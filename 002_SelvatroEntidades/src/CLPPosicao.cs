@@ -271,9 +271,8 @@ public class CLPPosicaoVariavelComparer : IEqualityComparer<CLPPosicao>
 }
 
 /// <summary>
-/// Equal when the address matches or when the value matches, while the hash uses only Valor. Same
-/// address with different values gives different hashes, so hashed collections can treat such items
-/// as distinct.
+/// Equal when the address matches or when the value matches, so only a constant hash keeps every
+/// pair of equal positions in the same bucket.
 /// </summary>
 public class CLPPosicaoValorComparer : IEqualityComparer<CLPPosicao>
 {
@@ -291,5 +290,5 @@ public class CLPPosicaoValorComparer : IEqualityComparer<CLPPosicao>
             return false;
     }
 
-    public int GetHashCode(CLPPosicao obj) => obj.Valor.GetHashCode();
+    public int GetHashCode(CLPPosicao obj) => 0;
 }

@@ -141,10 +141,9 @@ namespace Selvatro.Entidades
 
         public int GetHashCode(ICarga obj)
         {
-            // Hashes on RegisterCarga only when Auto is 0. Two loads equal through RegisterCarga
-            // but with different nonzero Auto hash apart, so hashed collections may not treat them
-            // as equal.
-            return (obj.Auto == 0 ? obj.RegisterCarga : obj.Auto).GetHashCode();
+            // Equals matches on either Auto or RegisterCarga, so only a constant hash keeps
+            // every pair of equal loads in the same bucket.
+            return 0;
         }
     }
 }
