@@ -35,11 +35,13 @@ namespace Selvatro.Entidades
             if (quantidade == decimal.Zero)
                     return null;
 
+            if (carga.Produto is null)
+                return null;
+
             var sb = new System.Text.StringBuilder();
             sb.Append("Produção ");
-            // ProdutoFeito is dereferenced without a null check, so a load reaching this point
-            // with no ProdutoFeito throws instead of returning null.
-            sb.Append(carga.ProdutoFeito.IDproducao);
+            // When there is no ProdutoFeito, the production id comes from the load's production.
+            sb.Append(carga.ProdutoFeito?.IDproducao ?? carga.Producao?.Auto);
 
             if(!string.IsNullOrEmpty(carga.Producao?.Descricao))
             {
@@ -124,7 +126,7 @@ namespace Selvatro.Entidades
 
             var sb = new System.Text.StringBuilder();
             sb.Append("Produção ");
-            sb.Append(carga.ProdutoFeito.IDproducao);
+            sb.Append(carga.ProdutoFeito?.IDproducao ?? carga.Producao?.Auto);
 
             if (!string.IsNullOrEmpty(carga.Producao?.Descricao))
             {
@@ -207,7 +209,7 @@ namespace Selvatro.Entidades
 
             var sb = new System.Text.StringBuilder();
             sb.Append("Produção ");
-            sb.Append(carga.ProdutoFeito.IDproducao);
+            sb.Append(carga.ProdutoFeito?.IDproducao ?? carga.Producao?.Auto);
 
             if (!string.IsNullOrEmpty(carga.Producao?.Descricao))
             {

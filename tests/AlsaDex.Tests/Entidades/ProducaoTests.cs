@@ -55,6 +55,9 @@ namespace AlsaDex.Tests.Entidades
             var feito = carga.ProdutoFeito();
             Assert.Equal((TipoMovimento.EFETIVO, 302m, 42), (feito.TipoMovimento, feito.QuantidadeAutomatico, feito.IDproducao));
 
+            var semPlano = new AgregadoCarga { PesoNoAutomatico = 10, Produto = new Produto { Auto = 7 }, Producao = new Producao { Auto = 42 } };
+            Assert.Equal("Produção 42", semPlano.Estoque().Descricao);
+
             carga.EfetivoSalvo = true;
             Assert.Null(carga.Estoque());
             Assert.Null(new AgregadoCarga().ProdutoFeito());
