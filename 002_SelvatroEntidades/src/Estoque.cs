@@ -184,9 +184,9 @@ public class MisturadorDetalheComparer : IEqualityComparer<MisturadorDetalhes>
     }
 
     /// <summary>
-    /// The hash uses Auto while equality ignores it, so equal items with different Auto values land
-    /// in different buckets.
+    /// The hash uses the same movement, product and cycle keys as equality, so equal items land in
+    /// the same bucket.
     /// </summary>
-    public int GetHashCode(MisturadorDetalhes obj) => obj.Auto.GetHashCode();
+    public int GetHashCode(MisturadorDetalhes obj) => HashCode.Combine(obj.IDMisturadorMovimento, obj.IDproduto, obj.Ciclo);
 
 }
