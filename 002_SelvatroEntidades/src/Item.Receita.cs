@@ -27,7 +27,7 @@ namespace Selvatro.Entidades
             if (ReceitaDetalhes == null) return null;
 
             // nao funciona se fizer assim direto no ReceitaDetalhes:
-            var d = ReceitaDetalhes.ToList().GroupBy(x => x, x => x.CodigoProduto).Where(g => g.Count() > 1).Select(x => x.Key).ToList();
+            var d = ReceitaDetalhes.ToList().GroupBy(x => x.CodigoProduto).Where(g => g.Count() > 1).Select(x => x.First()).ToList();
             if (d != null && d.Count() > 0)
                 return d.ToList();
             return null;
