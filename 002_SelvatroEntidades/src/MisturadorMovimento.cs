@@ -101,14 +101,14 @@ public class MisturadorMovimento : MisturadorMovimentoBase
         {
             return producao.MisturadorMovimento;
         }
-        // This overload also needs a linked order with a non-zero ID, yet it fills IDpedido with
-        // the production's Auto.
+        // This overload also needs a linked order with a non-zero ID, and fills IDpedido with
+        // that order's ID.
         if (producao?.Misturador is null || producao.PedidoControle is null || producao.Auto == 0 || producao.IDPedido == 0) return null;
         return new MisturadorMovimento
         {
             Automatico = producao.Misturador.RepeticaoAutomatica,
             CiclosPedidos = producao.Misturador.Repeticoes ?? 1,
-            IDpedido = producao.Auto,
+            IDpedido = producao.IDPedido,
             Descricao = producao.Descricao,
             IDmisturador = producao.Misturador.Auto,
             IDproducao = producao.Auto,

@@ -83,6 +83,8 @@ namespace AlsaDex.Tests.Entidades
                 new MisturadorMovimento { Detalhes = new[] { detalhe(7, 302, 12), detalhe(8, 50, 3) } },
             });
             Assert.Equal(new[] { (7, 602m, 22d, 2), (8, 50m, 3d, 1) }, consolidados.Select(d => (d.IDproduto, d.QuantidadeEfetivo.Value, d.Segundos.Value, d.Ciclo)));
+            var inicial = MisturadorMovimento.MisturadorMovimentoInicial(new Producao { Auto = 42, IDPedido = 10, Misturador = new Misturador(), PedidoControle = new PedidoControleMaster() });
+            Assert.Equal((10, 42), (inicial.IDpedido, inicial.IDproducao));
         }
 
         [Fact]
