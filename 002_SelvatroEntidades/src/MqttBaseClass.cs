@@ -55,7 +55,12 @@ namespace Selvatro.Entidades
                     sb.Append('}');
                 }
 
-                sb.Append($",\"sender\": \"{ORIGEM_CLP}, \"hora\": \"{DataPadrao.Maquina:yyyy-MM-dd HH:mm:ss}\"");
+                if (lista.Count > 0)
+                {
+                    sb.Append(',');
+                }
+
+                sb.Append($"\"sender\": \"{ORIGEM_CLP}\", \"hora\": \"{DataPadrao.Maquina:yyyy-MM-dd HH:mm:ss}\"");
                 sb.Append(']');
 
                 return sb.ToString();

@@ -125,6 +125,8 @@ namespace AlsaDex.Tests.Entidades
 
             var mqtt = new MqttBaseClass();
             Assert.Contains("\"sender\":\"clp\"", mqtt.ToPayload());
+            var nenhuma = new List<Saida>();
+            Assert.StartsWith("[\"sender\": \"clp\", \"hora\": \"", IBaseTransmissao.ToPayload(ref nenhuma));
             var lidas = mqtt.FromPayload<Saida>("[{\"hora\":\"2024-05-01 10:20:30\",\"sender\":\"web\",\"Quantidade\":5}]").Single();
             Assert.Equal((new DateTime(2024, 5, 1, 10, 20, 30), "web", 5m), (lidas.DataTransmissao, lidas.Sender, lidas.Quantidade));
             Assert.Equal(DataPadrao.MinValue, mqtt.FromPayload<Saida>("[{\"hora\":\"ontem\"}]").Single().DataTransmissao);
