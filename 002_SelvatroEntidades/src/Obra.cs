@@ -53,9 +53,8 @@ namespace Selvatro.Entidades
         }
 
         /// <summary>
-        /// obj must be a non-null Obra. For CodigoCliente, DistanciaKm and Certificada only whether
-        /// a value is present is compared, not the value itself, so 5 km versus 7 km counts as
-        /// equal.
+        /// obj must be a non-null Obra. For CodigoCliente, DistanciaKm and Certificada both
+        /// the presence of a value and the value itself are compared.
         /// </summary>
         public override bool AlgoDiferente(ICadastro obj)
         {
@@ -74,7 +73,7 @@ namespace Selvatro.Entidades
             }
             if (CodigoCliente.HasValue)
             {
-                if (!objeto.CodigoCliente.HasValue)
+                if (CodigoCliente != objeto.CodigoCliente)
                 {
                     return true;
                 }
@@ -88,7 +87,7 @@ namespace Selvatro.Entidades
             }
             if (DistanciaKm.HasValue)
             {
-                if (!objeto.DistanciaKm.HasValue)
+                if (DistanciaKm != objeto.DistanciaKm)
                 {
                     return true;
                 }
@@ -102,7 +101,7 @@ namespace Selvatro.Entidades
             }
             if (Certificada.HasValue)
             {
-                if (!objeto.Certificada.HasValue)
+                if (Certificada != objeto.Certificada)
                 {
                     return true;
                 }
