@@ -100,10 +100,9 @@ namespace Selvatro.Entidades
 
         public int GetHashCode(T obj)
         {
-            // Hashes on Auto, or on ID2 when Auto is 0, yet Equals compares IDproducao and ID2;
-            // two items that Equals matches can still hash differently when their Auto values
-            // differ.
-            return (obj.Auto == 0 ? obj.ID2 : obj.Auto).GetHashCode();
+            // Hashes on ID2 only, because every pair that Equals matches has the same ID2, while
+            // IDproducao is sometimes ignored.
+            return obj.ID2.GetHashCode();
         }
     }
 }
