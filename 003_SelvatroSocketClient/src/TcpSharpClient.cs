@@ -314,13 +314,14 @@ namespace Selvatro.SocketClient
         /// </summary>
         private async void TimerDisparo(object sender, System.Timers.ElapsedEventArgs e)
         {
-            if (client is not null && client.LastReceived.AddSeconds(5) < DateTime.Now)
+            var atual = client;
+            if (atual is not null && atual.LastReceived.AddSeconds(5) < DateTime.Now)
             {
                 if (OnSemComunicacao != null)
                 {
-                    await OnSemComunicacao(client.LastReceived);
+                    await OnSemComunicacao(atual.LastReceived);
                 }
-                if (!client.Connected)
+                if (!atual.Connected)
                 {
                     if (ultimoStatusConexao)
                     {
@@ -346,8 +347,9 @@ namespace Selvatro.SocketClient
         /// </summary>
         private async Task CheckIfReconnect()
         {
-            if (client.LastTryConnect.AddSeconds(_serverConfig.WaitForReconnectInSeconds ?? 30) < DateTime.Now)
-                await client.TryReconnect();
+            var atual = client;
+            if (atual is not null && atual.LastTryConnect.AddSeconds(_serverConfig.WaitForReconnectInSeconds ?? 30) < DateTime.Now)
+                await atual.TryReconnect();
         }
         private Integrador Identidade()
         {
