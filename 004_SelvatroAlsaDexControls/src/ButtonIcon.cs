@@ -10,8 +10,7 @@ namespace Selvatro.AlsaDex.Controls
   public class ButtonIcon : Button
   {
     /// <summary>
-    /// Both paths are cached and rebuilt only when borderRadius changes; a resize alone does not
-    /// rebuild them, so the shape keeps the size it had when first built.
+    /// Both paths are cached and rebuilt when borderRadius changes or the button is resized.
     /// </summary>
     GraphicsPath path = null;
     GraphicsPath pathBorder = null;
@@ -46,6 +45,13 @@ namespace Selvatro.AlsaDex.Controls
         }
         Invalidate();
       }
+    }
+
+    protected override void OnResize(EventArgs e)
+    {
+      base.OnResize(e);
+      path = null;
+      pathBorder = null;
     }
 
     bool isMouseDown;
@@ -189,9 +195,9 @@ namespace Selvatro.AlsaDex.Controls
           var boundsSize = drawRect.Size;
           var imageRatio = (float)imageSize.Width / (float)imageSize.Height;
 
-          // Zoom fits the image to the shorter side and centres it on the other. A 200x100 image
+          // Zoom fits the image to the side that limits it and centres it on the other. A 200x100 image
           // in a 60x80 area gets a width of 60 and a height of 30, with y = 25.
-          if (boundsSize.Width < boundsSize.Height)
+          if ((float)boundsSize.Width / (float)boundsSize.Height < imageRatio)
           {
             var width = boundsSize.Width;
             var height = (int)((float)width / imageRatio);
