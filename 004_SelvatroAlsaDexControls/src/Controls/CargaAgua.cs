@@ -350,6 +350,9 @@ namespace Selvatro.AlsaDex.Controls.Controls
             if (MenuForm == null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
                 MenuForm = new frmCargaMenu(this.SelvatroForm?.SocketClientService);
 
+            if (carga?.CaixaSilo != null)
+                MenuForm.Carga = carga.CaixaSilo;
+
             MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
             MenuForm.Show();
         }

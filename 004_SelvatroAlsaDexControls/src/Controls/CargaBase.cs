@@ -322,7 +322,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             if (imgSet.ImageIndex == 1) return;
 
             if (MenuForm == null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
-                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService);
+                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga?.CaixaSilo);
 
             MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
             MenuForm.Show();

@@ -782,7 +782,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // one is reused and moved to the cursor.
         if (MenuForm is null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
         {
-            MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService);
+            MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga);
         }
 
         MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
