@@ -49,7 +49,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
             set
             {
                 tipoMaterial = value;
-                this.DefineSimboloMaterial(imgSimbolo);
+                if (InvokeRequired) Invoke((Action)(() => this.DefineSimboloMaterial(imgSimbolo)));
+                else this.DefineSimboloMaterial(imgSimbolo);
             }
         }
 
