@@ -244,7 +244,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
                 return;
 
             // A silo with no direction value maps to the enum's default value, which is zero.
-            CimentoDirecao = (CimentoDirecao)carga.CaixaSilo.CimentoDirecao.GetValueOrDefault();
+            direcao = (CimentoDirecao)carga.CaixaSilo.CimentoDirecao.GetValueOrDefault();
+            OnDirecaoChange();
 
             // This runs after the direction is set, because the blower image chosen depends on the
             // current direction.
