@@ -151,12 +151,14 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
 
         set
         {
-            if (value == direcao)
+            bool emErro = carga is not null && carga.EmErro;
+            if (value == direcao && emErro == direcaoEmErro)
             {
                 return;
             }
 
             direcao = value;
+            direcaoEmErro = emErro;
             OnDirecaoChange();
         }
     }
@@ -181,6 +183,7 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
     }
 
     private CimentoDirecao direcao;
+    private bool direcaoEmErro;
     private bool siloEscolhido;
 
     /// <summary>
