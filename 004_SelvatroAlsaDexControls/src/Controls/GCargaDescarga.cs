@@ -181,8 +181,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // like an unused bin. The hide happens before the menu refresh so an open menu still
             // gets the new carga.
             EmUso = true.Equals(carga.EmUso);
-            if (!EmUso && Visible)
-                Visible = false;
+            if (EmUso != Visible)
+                Visible = EmUso;
 
             /// Atualiza o formulário de menu, se estiver aberto
             if (MenuForm != null && MenuForm.IsHandleCreated && MenuForm.Visible)
