@@ -94,10 +94,12 @@ namespace Selvatro.AlsaDex.Controls
       else if (esteira.Ligado.Equals(true))
       {
         imgStatus.ImageIndex = 0;
+        imgBase.ImageIndex = 0;
       }
       else
       {
         imgStatus.ImageIndex = 1;
+        imgBase.ImageIndex = 0;
       }
       // Index 0 is the play icon, shown while the belt is paused. Index 1 is pause.
       imgPlay.ImageIndex = esteira.Pausa.Equals(true) ? 0 : 1;
