@@ -98,6 +98,8 @@ namespace Selvatro.AlsaDex.Controls
                 return;
             }
 
+            imgBase.ImageIndex = 0;
+
             // Written as true.Equals so that a non-true Ligado, including null if the property is
             // nullable, falls through to the idle images.
             if (true.Equals(esteira.Ligado))
