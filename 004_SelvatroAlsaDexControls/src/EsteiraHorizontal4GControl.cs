@@ -96,6 +96,8 @@ namespace Selvatro.AlsaDex.Controls
                 return;
             }
 
+            imgBase.ImageIndex = 0;
+
             if (true.Equals(esteira.Ligado))
             {
                 imgStatus.ImageIndex = 0;
