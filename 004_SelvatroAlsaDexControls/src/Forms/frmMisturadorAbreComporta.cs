@@ -63,7 +63,11 @@ namespace Selvatro.AlsaDex.Controls.Forms
             // Both flags must be true; a null flag counts as false, so a full bin only blocks when
             // the bin-level interlock is enabled.
             bool pulmão_cheio = true.Equals(_misturador?.NivelPulmaoBloqueiaAbreComporta) && true.Equals(_misturador?.PulmaoCheio);
-            lblMsg.Text = pulmão_cheio ? pulmaoCheioPrompt : massaProntaPrompt;
+            string prompt = pulmão_cheio ? pulmaoCheioPrompt : massaProntaPrompt;
+            if (lblMsg.InvokeRequired)
+                lblMsg.Invoke(() => (lblMsg.Text = prompt));
+            else
+                lblMsg.Text = prompt;
             // A full bin, or a mixer that needs operator confirmation, shows the prompt and
             // disables the main buttons. Otherwise the gate opens without asking, and only when
             // local production is enabled.
