@@ -56,7 +56,7 @@ namespace Selvatro.AlsaDex.Controls
         // With no mixer the control is hidden and nothing is stored.
         if (misturador == null || value.Equals(misturador.EmUso))
         {
-          VisibleEx = false;
+          VisibleEx = misturador != null && value;
           return;
         }
 
