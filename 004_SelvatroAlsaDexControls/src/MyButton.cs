@@ -421,11 +421,10 @@ namespace Selvatro.AlsaDex.Controls {
                     float imageRatio = (float)imageSize.Width / (float)imageSize.Height;
                     float controlRatio = (float)controlSize.Width / (float)controlSize.Height;
                     Rectangle rectImg;
-                    // Both branches fill the whole control and let the longer side overflow,
-                    // centred and clipped. Example: a 200×100 image in a 100×100 control has ratio
-                    // 2 against 1, so it is drawn at (-50, 0, 200, 100) and 50 pixels are cut off
-                    // on each side.
-                    if (imageRatio > controlRatio) {
+                    // Both branches keep the whole image inside the control, centred, leaving empty
+                    // bands on the other side. Example: a 200×100 image in a 100×100 control has
+                    // ratio 2 against 1, so it is drawn at (0, 25, 100, 50).
+                    if (imageRatio < controlRatio) {
                         //Dimensiona com base na largura
                         int height = controlSize.Height;
                         int width = (int)(height * imageRatio);
@@ -452,6 +451,8 @@ namespace Selvatro.AlsaDex.Controls {
                     graphics.DrawImage((Image)bitmap, 0, 0);
                     break;
             }
+            if (!ReferenceEquals(bitmap, BackgroundImage))
+                bitmap.Dispose();
         }
 
         private void DrawImage(Graphics graphics) {
@@ -501,6 +502,8 @@ namespace Selvatro.AlsaDex.Controls {
             }
             Rectangle imageRect = new Rectangle(xIm, yIm, image.Width, image.Height);
             graphics.DrawImage(image, imageRect);
+            if (!ReferenceEquals(image, Image))
+                image.Dispose();
         }
         private void DrawText(Graphics graphics) {
             // The content area sits inside Margin plus one pixel on each side. Example: a 150×40
@@ -542,7 +545,7 @@ namespace Selvatro.AlsaDex.Controls {
                     // Same sizing as DrawBackgroundImage, kept in decimal. A zero client height
                     // throws DivideByZeroException here, as decimal division has no infinity; the
                     // 30×30 MinimumSize normally keeps both divisors above zero.
-                    if (imageRatio > controlRatio) {
+                    if (imageRatio < controlRatio) {
                         //Dimensiona com base na largura
                         retorno.H = (decimal)controlSize.Height;
                         retorno.L = retorno.H * imageRatio;
