@@ -233,6 +233,7 @@ namespace Selvatro.AlsaDex.Controls
                 // points are relative to the box rather than to the control.
                 var checkMarkBitmap = DrawCheckMarkBitmap();
                 e.Graphics.DrawImage(checkMarkBitmap.Item1, rectCheck);
+                checkMarkBitmap.Item1.Dispose();
             }
             else
             {
@@ -274,7 +275,7 @@ namespace Selvatro.AlsaDex.Controls
 
         private (Bitmap, Point[]) DrawCheckMarkBitmap()
         {
-            // The Bitmap and Graphics created here are not disposed.
+            // The Graphics is disposed here; the caller disposes the returned Bitmap.
             Bitmap checkMarkBitmap = new Bitmap(rectCheck.Width, rectCheck.Height);
             Graphics graph = Graphics.FromImage(checkMarkBitmap);
             graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -285,6 +286,7 @@ namespace Selvatro.AlsaDex.Controls
             {
                 graph.DrawLines(penCheckMark, points);
             }
+            graph.Dispose();
             return (checkMarkBitmap, points);
         }
         private Point[] Marca()
