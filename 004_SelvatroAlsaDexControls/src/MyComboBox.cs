@@ -26,6 +26,9 @@ namespace Selvatro.AlsaDex.Controls
         [DllImport("user32.dll", EntryPoint = "SendMessage", SetLastError = true)]
         private static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, ref RECT lParam);
 
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool GetComboBoxInfo(IntPtr hWnd, ref COMBOBOXINFO pcbi);
+
         [DllImport("user32.dll", EntryPoint = "SetWindowLong", SetLastError = true)]
         static extern IntPtr SetWindowLong32(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
 
@@ -103,12 +106,12 @@ namespace Selvatro.AlsaDex.Controls
             // Restaura o WndProc original da ListBox quando o ComboBox fecha
             if (oldListWndProc != IntPtr.Zero)
             {
-                // Looks up the first top-level "ComboLBox" window, which is assumed to be this
-                // control's list; another open combo list could be found instead.
-                IntPtr listHandle = FindWindowEx(IntPtr.Zero, IntPtr.Zero, "ComboLBox", null);
+                // Looks up the list window that belongs to this control.
+                IntPtr listHandle = GetListHandle();
                 if (listHandle != IntPtr.Zero)
                 {
                     SetWindowLongPtr(listHandle, GWL_WNDPROC, oldListWndProc);
+                    oldListWndProc = IntPtr.Zero;
                 }
             }
         }
@@ -120,7 +123,8 @@ namespace Selvatro.AlsaDex.Controls
             // The delay gives the list window time to be created before it is searched for; the
             // handler is async void, so exceptions here are not observed by the caller.
             await Task.Delay(100);
-            IntPtr listHandle = FindWindowEx(IntPtr.Zero, IntPtr.Zero, "ComboLBox", null);
+            if (!DroppedDown || oldListWndProc != IntPtr.Zero) return;
+            IntPtr listHandle = GetListHandle();
 
             if (listHandle != IntPtr.Zero)
             {
@@ -188,7 +192,7 @@ namespace Selvatro.AlsaDex.Controls
             {
                 // Lida com a roda do mouse
                 long delta = HIWORD(wParam) > 0 ? -1 : 1;
-                IntPtr listHandle = FindWindowEx(IntPtr.Zero, IntPtr.Zero, "ComboLBox", null);
+                IntPtr listHandle = GetListHandle();
                 if (listHandle != IntPtr.Zero)
                 {
                     long currentTopIndex = SendMessage(listHandle, LB_GETTOPINDEX, IntPtr.Zero, IntPtr.Zero).ToInt32();
@@ -214,10 +218,11 @@ namespace Selvatro.AlsaDex.Controls
                     // Restaura o WndProc original da ListBox quando o handle do ComboBox estiver sendo destruído
                     if (oldListWndProc != IntPtr.Zero)
                     {
-                        SetWindowLongPtr(hWnd, GWL_WNDPROC, oldListWndProc);
-                        // After this reset the call below passes a zero previous procedure to
-                        // CallWindowProc for the WM_DESTROY message.
+                        IntPtr originalProc = oldListWndProc;
+                        SetWindowLongPtr(hWnd, GWL_WNDPROC, originalProc);
+                        // The original procedure is kept locally so WM_DESTROY still reaches it.
                         oldListWndProc = IntPtr.Zero; // Reseta o ponteiro da WndProc original
+                        return CallWindowProc(originalProc, hWnd, msg, wParam, lParam);
                     }
                 }
             }
@@ -331,9 +336,8 @@ namespace Selvatro.AlsaDex.Controls
             if (SelectedIndex > -1)
             {
                 string displayText = GetItemText(Items[SelectedIndex]);
-                // Text is drawn into the clip rectangle, so a partial repaint positions it
-                // relative to the invalidated area.
-                TextRenderer.DrawText(e.Graphics, displayText, this.Font, e.ClipRectangle, fontColor, flags);
+                // Text is drawn into the main component area, left of the arrow button.
+                TextRenderer.DrawText(e.Graphics, displayText, this.Font, mainComponentBorder, fontColor, flags);
             }
 
             PaintArrowButton(e.Graphics, arrowButtonBorder);
@@ -418,6 +422,12 @@ namespace Selvatro.AlsaDex.Controls
                 return SetWindowLongPtr64(hWnd, nIndex, dwNewLong);
             return SetWindowLong32(hWnd, nIndex, dwNewLong);
         }
+        private IntPtr GetListHandle()
+        {
+            COMBOBOXINFO info = new COMBOBOXINFO();
+            info.cbSize = Marshal.SizeOf(info);
+            return GetComboBoxInfo(this.Handle, ref info) ? info.hwndList : IntPtr.Zero;
+        }
         // Função auxiliar para obter a parte superior do wParam
         private static long HIWORD(IntPtr ptr)
         {
@@ -434,6 +444,18 @@ namespace Selvatro.AlsaDex.Controls
             public int Top;
             public int Right;
             public int Bottom;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct COMBOBOXINFO
+        {
+            public int cbSize;
+            public RECT rcItem;
+            public RECT rcButton;
+            public int stateButton;
+            public IntPtr hwndCombo;
+            public IntPtr hwndItem;
+            public IntPtr hwndList;
         }
 
         // Define o delegate do WndProc
