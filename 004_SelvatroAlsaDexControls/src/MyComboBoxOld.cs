@@ -264,6 +264,7 @@ namespace Selvatro.AlsaDex.Controls
                         // paint over one another.
                         IntPtr hrgn = CreateRectRgn(innerBorder.Left, innerBorder.Top, innerBorder.Right, innerBorder.Bottom);
                         SelectClipRgn(hdc, hrgn);
+                        base.WndProc(ref m);
 
 
 
