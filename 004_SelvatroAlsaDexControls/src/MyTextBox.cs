@@ -358,19 +358,19 @@ public class MyTextBox : Panel, IText, IEnabled, ITag
             // worker thread.
             if (txt.InvokeRequired)
             {
-                // Invoke blocks until the UI thread has applied the value; Invalidate below then
-                // runs on the calling thread.
+                // Invoke blocks until the UI thread has applied the value and queued the
+                // repaint.
                 txt.Invoke(() =>
                 {
                     txt.Text = value;
+                    Invalidate();
                 });
             }
             else
             {
                 txt.Text = value;
+                Invalidate();
             }
-
-            Invalidate();
         }
     }
 
