@@ -103,11 +103,12 @@ public class MyToggleSwitch : SelvatroUserControl
 
     /// <summary>
     /// Waits 250 ms after the handle is made so the label has its final size before the font is
-    /// scaled; the continuation may run off the UI thread.
+    /// scaled; the scaling resumes on the UI thread.
     /// </summary>
     async private void MyToggleSwitch_HandleCreated(object? sender, EventArgs e)
     {
-        await Task.Delay(250).ContinueWith(ScaleLabelFont);
+        await Task.Delay(250);
+        ScaleLabelFont(Task.CompletedTask);
         await Task.CompletedTask;
     }
 
