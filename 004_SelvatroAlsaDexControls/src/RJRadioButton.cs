@@ -45,6 +45,7 @@ public class RJRadioButton : RadioButton
         float innerCircleSize = 12; // Tamanho do círculo interno
 
         int left, textLeft, top, textTop, widhtrec, heiRect;
+        float circleX = 0.5f;
         // The check area is square, with a side equal to the height inside the vertical padding;
         // the text gets the width left over.
         heiRect = Height - Padding.Vertical;
@@ -61,19 +62,19 @@ public class RJRadioButton : RadioButton
         else
         {
             left = Width - (heiRect + Padding.Right);
-            // With the check on the right, the text starts at the right padding value, measured
-            // from the left edge.
-            textLeft = Padding.Right;
+            circleX = left + (heiRect - circleSize) / 2;
+            // With the check on the right, the text starts at the left padding.
+            textLeft = Padding.Left;
         }
 
         rectCheck = new Rectangle(left, top, heiRect, heiRect);
         rectText = new Rectangle(textLeft, textTop, widhtrec, heiRect);
 
-        // The circle is always drawn at the left, half a pixel in and centred vertically, whatever
-        // CheckAlign says; at Height 21 it starts at Y 1.5.
+        // With a left alignment the circle is drawn at the left, half a pixel in, otherwise inside
+        // the check area; it is centred vertically, and at Height 21 it starts at Y 1.5.
         RectangleF outerRect = new RectangleF
         {
-            X = 0.5f,
+            X = circleX,
             Y = (Height - circleSize) / 2,
             Width = circleSize,
             Height = circleSize
