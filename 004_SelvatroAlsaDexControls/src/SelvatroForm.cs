@@ -352,9 +352,12 @@ namespace Selvatro.AlsaDex.Controls
             // The pending table is static, so every form subscribed to a shared socket client sees
             // every reply. Only the first handler to find the ID removes it and reports it.
             // Replies whose ID was never sent from here, or was already consumed, are ignored.
-            if (!transmissao.ContainsKey(recebido.ID)) return Task.CompletedTask;
+            lock (transmissao)
+            {
+                if (!transmissao.ContainsKey(recebido.ID)) return Task.CompletedTask;
 
-            transmissao.Remove(recebido.ID);
+                transmissao.Remove(recebido.ID);
+            }
 
             try
             {
@@ -422,7 +425,7 @@ namespace Selvatro.AlsaDex.Controls
             {
                 // Dictionary.Add throws if the same ID is still pending, so each request must
                 // carry a new ID.
-                transmissao.Add(integrador.ID, integrador);
+                lock (transmissao) transmissao.Add(integrador.ID, integrador);
                 txt = $"[{objeto}] enviado ao Serviço";
             }
             else
@@ -498,7 +501,7 @@ namespace Selvatro.AlsaDex.Controls
                 {
                     // Dictionary.Add throws if this ID is still pending, so resending the same
                     // Integrador before its reply arrives fails here.
-                    transmissao.Add(integrador.ID, integrador);
+                    lock (transmissao) transmissao.Add(integrador.ID, integrador);
                     txt = $"{sfx} enviado ao Serviço ({integrador.Metodo})";
                 }
                 else
@@ -899,6 +902,10 @@ namespace Selvatro.AlsaDex.Controls
         protected internal IContainer? components;
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _socketClient is not null)
+            {
+                _socketClient.IntegradorReceived -= SocketClient_OnReceive;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
