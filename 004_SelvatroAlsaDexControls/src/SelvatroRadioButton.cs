@@ -44,10 +44,9 @@ namespace Selvatro.AlsaDex.Controls
                     case CheckState.Unchecked or CheckState.Checked or CheckState.Indeterminate:
                         if (_checkState != value)
                         {
-                            bool valueChanged = Checked;
                             _checkState = value;
-                            if (valueChanged != Checked)
-                                OnCheckedChanged(EventArgs.Empty);
+                            // The base setter raises CheckedChanged when the value actually changes.
+                            Checked = value != CheckState.Unchecked;
                         }
                         break;
                     default:
