@@ -123,8 +123,11 @@ namespace Selvatro.AlsaDex.Controls
             // Only replies whose ID was recorded by a SendToService call are handled; any other
             // reply is ignored. The ID is removed before the message is shown, so a second reply
             // with the same ID is dropped.
-            if (!transmissao.ContainsKey(recebido.ID)) return Task.CompletedTask;
-            transmissao.Remove(recebido.ID);
+            lock (transmissao)
+            {
+                if (!transmissao.ContainsKey(recebido.ID)) return Task.CompletedTask;
+                transmissao.Remove(recebido.ID);
+            }
             try
             {
                 // Replies can arrive off the UI thread, so the message is marshalled to it before
@@ -189,7 +192,8 @@ namespace Selvatro.AlsaDex.Controls
             {
                 // Dictionary.Add throws ArgumentException if the same ID is still waiting for its
                 // reply.
-                transmissao.Add(ret.ID, ret);
+                lock (transmissao)
+                    transmissao.Add(ret.ID, ret);
                 msg = $"[{nome}] enviado ao Serviço";
             }
             else
@@ -263,7 +267,8 @@ namespace Selvatro.AlsaDex.Controls
                 {
                     // The entry is keyed by the ID of the object that was sent, not by the
                     // returned object. A reply must carry integrador.ID to be matched.
-                    transmissao.Add(integrador.ID, integrador);
+                    lock (transmissao)
+                        transmissao.Add(integrador.ID, integrador);
                     msg = txt + $" enviado ao Serviço ({integrador.Metodo})";
                 }
                 else
@@ -426,6 +431,10 @@ namespace Selvatro.AlsaDex.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _socketClient != null)
+            {
+                _socketClient.IntegradorReceived -= SocketClient_OnReceive;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
