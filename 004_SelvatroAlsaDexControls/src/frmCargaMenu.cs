@@ -428,7 +428,7 @@ namespace Selvatro.AlsaDex.Controls
 
             var interrupcaoAutomatica = new CLPPosicao
             {
-                Valor = txtLimiteEnviar.Text.ToInt(),
+                Valor = (String.IsNullOrEmpty(txtLimiteEnviar.Text) ? txtLimiteCLP.Text : txtLimiteEnviar.Text).ToInt(),
                 Variavel = _carga.LimiteCargaManualValor.Variavel
             };
 
