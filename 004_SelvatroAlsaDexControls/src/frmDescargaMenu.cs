@@ -379,7 +379,7 @@ namespace Selvatro.AlsaDex.Controls
 
                     var posicao1 = new CLPPosicao()
                     {
-                        Valor = Conversores.ToInt(this.txtLimiteEnviar.Text),
+                        Valor = Conversores.ToInt(String.IsNullOrEmpty(this.txtLimiteEnviar.Text) ? this.txtLimiteCLP.Text : this.txtLimiteEnviar.Text),
                         Variavel = this._descarga.LimiteDescargaManualValor.Variavel
                     };
 
