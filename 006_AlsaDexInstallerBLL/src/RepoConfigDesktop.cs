@@ -102,7 +102,7 @@ namespace AlsaDex.Installer.BLL
             CriaDiretorioConfigs( ) ;
             // Erro is true when the write failed and keeps that value until the next save.
             Erro = !repoArquivo.Salvar( _comunicacao ) ;
-            return Erro ;
+            return !Erro ;
         }
     }
 
