@@ -138,7 +138,7 @@ namespace AlsaDex.Installer.BLL
 
             // Erro is set only by the latest save, whichever of the two files it wrote.
             Erro = !repoArquivo.Salvar( _comunicacao ) ;
-            return Erro ;
+            return !Erro ;
         }
 
         public bool SalvarIntegracao( )
@@ -146,7 +146,7 @@ namespace AlsaDex.Installer.BLL
             if ( integracao == null ) return false ;
 
             Erro = !repoIntegracao.Salvar( integracao ) ;
-            return Erro ;
+            return !Erro ;
         }
     }
 

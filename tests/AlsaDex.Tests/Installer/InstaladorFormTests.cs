@@ -36,7 +36,7 @@ namespace AlsaDex.Tests.Installer
             desktop.Comunicacao = comunicacaoDesktop;
             var integrador = new RepoConfigIntegrador(true);
             integrador.Comunicacao.SocketServerConfig.Port = portaIntegrador;
-            Assert.False(integrador.SalvarComunicacao());
+            Assert.True(integrador.SalvarComunicacao());
         }
 
         /// <summary>
