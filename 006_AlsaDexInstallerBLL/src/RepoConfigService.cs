@@ -104,7 +104,7 @@ namespace AlsaDex.Installer.BLL
             if ( _comunicacao == null ) return false ;
 
             Erro = !repoArquivo.Salvar( _comunicacao ) ;
-            return Erro ;
+            return !Erro ;
         }
     }
 
