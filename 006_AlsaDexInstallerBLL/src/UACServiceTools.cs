@@ -76,11 +76,12 @@ namespace AlsaDex.Installer.BLL {
                             return ExeStatus.ErrorInstalling;
                         case 1053: // O serviço não respondeu em tempo hábil
                             return ExeStatus.Time;
-                        // Both codes mean a start request found nothing to do, so the service is
-                        // treated as Running.
+                        // A start request found the service already running, so it is treated as
+                        // Running.
                         case 1056: // Já existe uma instância deste serviço em execução
-                        case 1062: // O serviço não foi iniciado
                             return ExeStatus.Running;
+                        case 1062: // O serviço não foi iniciado
+                            return ExeStatus.Stopped;
                         case 1058: // O serviço não pode ser iniciado, pois está desativado
                         case 1068: // O serviço ou grupo do qual depende não pôde ser iniciado
                         case 1070: // Após iniciar, o serviço travou em início pendente
@@ -153,8 +154,9 @@ namespace AlsaDex.Installer.BLL {
                 case 1053: // O serviço não respondeu em tempo hábil
                     return ExeStatus.Time;
                 case 1056: // Já existe uma instância deste serviço em execução
-                case 1062: // O serviço não foi iniciado
                     return ExeStatus.Running;
+                case 1062: // O serviço não foi iniciado
+                    return ExeStatus.Stopped;
                 case 1058: // O serviço não pode ser iniciado, pois está desativado
                 case 1068: // O serviço ou grupo do qual depende não pôde ser iniciado
                 case 1070: // Após iniciar, o serviço travou em início pendente

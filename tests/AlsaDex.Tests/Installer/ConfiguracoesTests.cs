@@ -32,6 +32,7 @@ namespace AlsaDex.Tests.Installer
             Assert.Equal(ExeStatus.Forbidden, tools.DealWithExceptions(new System.ComponentModel.Win32Exception(5)));
             Assert.Equal(ExeStatus.NotInstalled, tools.DealWithExceptions(new System.ComponentModel.Win32Exception(1060)));
             Assert.Equal(ExeStatus.Running, tools.DealWithExceptions(new System.ComponentModel.Win32Exception(1056)));
+            Assert.Equal(ExeStatus.Stopped, tools.DealWithExceptions(new System.ComponentModel.Win32Exception(1062)));
             Assert.Throws<PlatformNotSupportedException>(() => tools.DealWithExceptions(new PlatformNotSupportedException()));
         }
 
