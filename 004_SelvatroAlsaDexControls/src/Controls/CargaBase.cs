@@ -49,7 +49,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
             set
             {
                 tipoMaterial = value;
-                this.DefineSimboloMaterial(imgSimbolo);
+                if (InvokeRequired) Invoke((Action)(() => this.DefineSimboloMaterial(imgSimbolo)));
+                else this.DefineSimboloMaterial(imgSimbolo);
             }
         }
 
@@ -322,7 +323,7 @@ namespace Selvatro.AlsaDex.Controls.Controls
             if (imgSet.ImageIndex == 1) return;
 
             if (MenuForm == null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
-                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService);
+                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga?.CaixaSilo);
 
             MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
             MenuForm.Show();

@@ -55,6 +55,9 @@ namespace AlsaDex.Tests.Entidades
             var feito = carga.ProdutoFeito();
             Assert.Equal((TipoMovimento.EFETIVO, 302m, 42), (feito.TipoMovimento, feito.QuantidadeAutomatico, feito.IDproducao));
 
+            var semPlano = new AgregadoCarga { PesoNoAutomatico = 10, Produto = new Produto { Auto = 7 }, Producao = new Producao { Auto = 42 } };
+            Assert.Equal("Produção 42", semPlano.Estoque().Descricao);
+
             carga.EfetivoSalvo = true;
             Assert.Null(carga.Estoque());
             Assert.Null(new AgregadoCarga().ProdutoFeito());
@@ -80,6 +83,8 @@ namespace AlsaDex.Tests.Entidades
                 new MisturadorMovimento { Detalhes = new[] { detalhe(7, 302, 12), detalhe(8, 50, 3) } },
             });
             Assert.Equal(new[] { (7, 602m, 22d, 2), (8, 50m, 3d, 1) }, consolidados.Select(d => (d.IDproduto, d.QuantidadeEfetivo.Value, d.Segundos.Value, d.Ciclo)));
+            var inicial = MisturadorMovimento.MisturadorMovimentoInicial(new Producao { Auto = 42, IDPedido = 10, Misturador = new Misturador(), PedidoControle = new PedidoControleMaster() });
+            Assert.Equal((10, 42), (inicial.IDpedido, inicial.IDproducao));
         }
 
         [Fact]
@@ -120,6 +125,8 @@ namespace AlsaDex.Tests.Entidades
 
             var mqtt = new MqttBaseClass();
             Assert.Contains("\"sender\":\"clp\"", mqtt.ToPayload());
+            var nenhuma = new List<Saida>();
+            Assert.StartsWith("[\"sender\": \"clp\", \"hora\": \"", IBaseTransmissao.ToPayload(ref nenhuma));
             var lidas = mqtt.FromPayload<Saida>("[{\"hora\":\"2024-05-01 10:20:30\",\"sender\":\"web\",\"Quantidade\":5}]").Single();
             Assert.Equal((new DateTime(2024, 5, 1, 10, 20, 30), "web", 5m), (lidas.DataTransmissao, lidas.Sender, lidas.Quantidade));
             Assert.Equal(DataPadrao.MinValue, mqtt.FromPayload<Saida>("[{\"hora\":\"ontem\"}]").Single().DataTransmissao);
