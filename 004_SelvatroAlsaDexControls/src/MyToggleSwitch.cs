@@ -108,8 +108,7 @@ public class MyToggleSwitch : SelvatroUserControl
     async private void MyToggleSwitch_HandleCreated(object? sender, EventArgs e)
     {
         await Task.Delay(250);
-        ScaleLabelFont(Task.CompletedTask);
-        await Task.CompletedTask;
+        ScaleLabelFont();
     }
 
     /// <summary>
@@ -252,7 +251,7 @@ public class MyToggleSwitch : SelvatroUserControl
     /// Checks the label is alive and has a handle, since this runs after a delay and the control
     /// may be gone.
     /// </summary>
-    private void ScaleLabelFont(Task t)
+    private void ScaleLabelFont()
     {
         if (this.myLbl is null || this.myLbl.IsDisposed || !this.myLbl.IsHandleCreated)
             return;
