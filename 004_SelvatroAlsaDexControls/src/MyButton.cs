@@ -405,18 +405,18 @@ namespace Selvatro.AlsaDex.Controls {
             switch (BackgroundImageLayout) {
                 case ImageLayout.Tile:
                     // Desenha uma imagem de fundo repetida da imagem no próprio tamanho.
-                    using (TextureBrush brush = new TextureBrush((Image)bitmap)) {
-                        graphics.FillRectangle((Brush)brush, ClientRectangle);
+                    using (TextureBrush brush = new TextureBrush(bitmap)) {
+                        graphics.FillRectangle(brush, ClientRectangle);
                     }
                     break;
                 case ImageLayout.Stretch:
                     // Desenha a imagem esticada para o tamanho do controle ignorando eventuais deformações da imagem original.
-                    graphics.DrawImage((Image)bitmap, ClientRectangle);
+                    graphics.DrawImage(bitmap, ClientRectangle);
                     break;
                 case ImageLayout.Zoom:
                     // Esta é a opção mais complicada de calcular o tamanho. A imagem ocupará o máximo 
                     // possível enquanto mantém suas proporções e fica centralizada no centro do controle. 
-                    Size imageSize = ((Image)bitmap).Size;
+                    Size imageSize = bitmap.Size;
                     Size controlSize = ClientRectangle.Size;
                     float imageRatio = (float)imageSize.Width / (float)imageSize.Height;
                     float controlRatio = (float)controlSize.Width / (float)controlSize.Height;
@@ -438,17 +438,17 @@ namespace Selvatro.AlsaDex.Controls {
                         int top = (controlSize.Height - height) / 2;
                         rectImg = new Rectangle(0, top, width, height);
                     }
-                    graphics.DrawImage((Image)bitmap, rectImg);
+                    graphics.DrawImage(bitmap, rectImg);
                     break;
                 case ImageLayout.Center:
                     // Desenha a imagem no tamanho natural mantendo dentro do centro do controle.
-                    int x = (this.ClientRectangle.Width - ((Image)bitmap).Width) / 2;
-                    int y = (this.ClientRectangle.Height - ((Image)bitmap).Height) / 2;
-                    graphics.DrawImage((Image)bitmap, x, y);
+                    int x = (this.ClientRectangle.Width - bitmap.Width) / 2;
+                    int y = (this.ClientRectangle.Height - bitmap.Height) / 2;
+                    graphics.DrawImage(bitmap, x, y);
                     break;
                 case ImageLayout.None:
                     // Como é no canto esquerdo-superior, não precisamos calcular nada.
-                    graphics.DrawImage((Image)bitmap, 0, 0);
+                    graphics.DrawImage(bitmap, 0, 0);
                     break;
             }
             if (!ReferenceEquals(bitmap, BackgroundImage))
