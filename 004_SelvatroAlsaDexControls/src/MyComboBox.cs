@@ -96,11 +96,11 @@ namespace Selvatro.AlsaDex.Controls
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.UserPaint, true);
-            this.DropDown += MyComboBoxII_DropDown;
-            this.DropDownClosed += MyComboBoxII_DropDownClosed;
+            this.DropDown += MyComboBox_DropDown;
+            this.DropDownClosed += MyComboBox_DropDownClosed;
         }
 
-        private void MyComboBoxII_DropDownClosed(object? sender, EventArgs e)
+        private void MyComboBox_DropDownClosed(object? sender, EventArgs e)
         {
             (this as ComboBox)?.BeginInvoke(() => (this as ComboBox)?.Select(0, 0));
             // Restaura o WndProc original da ListBox quando o ComboBox fecha
@@ -116,7 +116,7 @@ namespace Selvatro.AlsaDex.Controls
             }
         }
 
-        private async void MyComboBoxII_DropDown(object? sender, EventArgs e)
+        private async void MyComboBox_DropDown(object? sender, EventArgs e)
         {
             // The list's window procedure is swapped through user32, which only Windows has.
             if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
