@@ -323,7 +323,10 @@ namespace Selvatro.AlsaDex.Controls.Controls
             if (imgSet.ImageIndex == 1) return;
 
             if (MenuForm == null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
-                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga?.CaixaSilo);
+                MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService);
+
+            if (carga?.CaixaSilo != null)
+                MenuForm.Carga = carga.CaixaSilo;
 
             MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
             MenuForm.Show();

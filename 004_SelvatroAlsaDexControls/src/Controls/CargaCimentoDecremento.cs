@@ -785,8 +785,11 @@ public class CargaCimentoDecremento : SelvatroUserControl, IDescargaControl, ISi
         // one is reused and moved to the cursor.
         if (MenuForm is null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
         {
-            MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga);
+            MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService);
         }
+
+        if (carga is not null)
+            MenuForm.Carga = carga;
 
         MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
         MenuForm.Show();

@@ -423,6 +423,8 @@ namespace Selvatro.AlsaDex.Controls.Controls
             // closed or disposed.
             if (MenuForm == null || !MenuForm.IsHandleCreated || MenuForm.IsDisposed)
                 MenuForm = new frmCargaMenu(SelvatroForm?.SocketClientService, carga);
+            else if (carga != null)
+                MenuForm.Carga = carga;
 
             MenuForm.SetDesktopLocation(Cursor.Position.X, Cursor.Position.Y);
             MenuForm.Show();
