@@ -59,8 +59,8 @@ namespace Selvatro.Desktop.Entidades
                 else _balanca = null;
                 if (_balanca != null) _id = _balanca.Auto;
                 // Unlike the Balanca setter, a non-empty description from JSON replaces the
-                // current one; a null value throws here.
-                if (!string.IsNullOrEmpty(value.Descricao)) Descricao = value.Descricao;
+                // current one; a null value (no scale saved) leaves it.
+                if (!string.IsNullOrEmpty(value?.Descricao)) Descricao = value.Descricao;
             }
         }
         public string ForeColor { get; set; }

@@ -65,18 +65,18 @@ namespace Selvatro.Entidades
                 // A null list is replaced with an empty one, so the getter may assign to
                 // ProdutoFeitoCiclos as a side effect.
                 ProdutoFeitoCiclos ??= new List<ProdutoFeitoCiclo>();
-                ProdutoFeitoCiclo ciclo = ProdutoFeitoCiclos.LastOrDefault();
-                if (ciclo == null)
+                ProdutoFeitoCiclo ultimo = ProdutoFeitoCiclos.LastOrDefault();
+                if (ultimo == null)
                 {
                     return null;
                 }
+                // The totals go on a copy of the last cycle, so the cycles keep their own
+                // quantities and each read sums the same values.
+                ProdutoFeitoCiclo ciclo = new ProdutoFeitoCiclo { ID2 = ultimo.ID2, IDproducao = ultimo.IDproducao, Ciclo = ultimo.Ciclo, DataConclusao = ultimo.DataConclusao, Produto = ultimo.Produto, Producao = ultimo.Producao, CaixaSilo = ultimo.CaixaSilo };
                 // The manual and automatic quantities are totals over all cycles. Teorico comes
                 // from ProdutoFazer when present, otherwise it too is summed.
                 ciclo.QuantidadeAutomatico = ProdutoFeitoCiclos.Sum(m => m.QuantidadeAutomatico);
                 ciclo.QuantidadeManual = ProdutoFeitoCiclos.Sum(m => m.QuantidadeManual);
-                // Every entry in the returned cycle is summed in place on the last element, so
-                // reading this property twice never doubles the totals, but it does overwrite that
-                // last cycle's own quantities. Null when there are no cycles.
                 ciclo.Teorico = ProdutoFazer == null ? ProdutoFeitoCiclos.Sum(m => m.Teorico) : ProdutoFazer.Teorico();
                 return ciclo;
             }

@@ -155,6 +155,9 @@ namespace AlsaDex.Tests.Entidades
             tela.JsonBalanca = new BalancaBase { Auto = 5, Descricao = "Outra" };
             Assert.Null(tela.Balanca);
             Assert.Equal("Outra", tela.Descricao);
+            // Saved without a scale ("Balanca": null), it reads back.
+            var lida = System.Text.Json.JsonSerializer.Deserialize<BalancaExtensao>(System.Text.Json.JsonSerializer.Serialize(tela));
+            Assert.Equal((1, "Outra", null), (lida.IDbalanca, lida.Descricao, lida.Balanca));
 
             var pocos = GetAssembly.POCOClasses.ToList();
             Assert.Contains(typeof(BalancaExtensao), pocos);

@@ -32,6 +32,9 @@ namespace AlsaDex.Tests.Entidades
             carga.ProdutoFeitoCiclos = new List<ProdutoFeitoCiclo> { new() { QuantidadeAutomatico = 300 }, new() { Ciclo = 2, QuantidadeAutomatico = 302, QuantidadeManual = 2 } };
             var acumulado = carga.ProdutoFeitoCicloAcumulado;
             Assert.Equal((2, 602m, 2m, 900m), (acumulado.Ciclo, acumulado.QuantidadeAutomatico, acumulado.QuantidadeManual, acumulado.Teorico));
+            // Read again, the totals stay, and the last cycle keeps its own quantities.
+            acumulado = carga.ProdutoFeitoCicloAcumulado;
+            Assert.Equal((602m, 2m, 302m), (acumulado.QuantidadeAutomatico, acumulado.QuantidadeManual, carga.ProdutoFeitoCiclos[1].QuantidadeAutomatico));
 
             Assert.Equal(830m, new PedidoControleDetalhe { QuantidadeVolume = 1000, QuantidadeUmidade = 30, QuantidadeReaproveitado = 200 }.QuantidadePedido);
             Assert.Equal(0m, new PedidoControleDetalhe { QuantidadeVolume = 1000, QuantidadeReaproveitado = 1200 }.QuantidadePedido);
