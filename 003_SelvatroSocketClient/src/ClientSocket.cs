@@ -168,7 +168,7 @@ namespace Selvatro.SocketClient
                             break;
                         }
 
-                        sended += await Socket.SendAsync(buffer, SocketFlags.None, cts.Token);
+                        sended += await Socket.SendAsync(new ArraySegment<byte>(buffer, sended, buffer.Length - sended), SocketFlags.None, cts.Token);
                     }
 
                     if (sended != buffer.Length)
@@ -542,6 +542,7 @@ namespace Selvatro.SocketClient
             {
                 _received = Array.Empty<byte>();
                 _bufferTmp = new byte[4];
+                _totalReceived = 0;
                 sizeOfCallback = new AsyncCallback(OnReceivingCallback); //Retorno contendo o tamanho da mensagem
 
                 if (!_timer.Enabled)
@@ -581,7 +582,15 @@ namespace Selvatro.SocketClient
                     return;
                 }
 
-                if (_bytesReceived != 4)
+                // A header split across reads: the rest of its 4 bytes is read into the same buffer.
+                _totalReceived += _bytesReceived;
+                if (_totalReceived < 4)
+                {
+                    Socket.BeginReceive(_bufferTmp, _totalReceived, 4 - _totalReceived, SocketFlags.None, sizeOfCallback, null);
+                    return;
+                }
+
+                if (_totalReceived != 4)
                 {
                     var recebido = Encoding.UTF8.GetString(_bufferTmp);
                     var e = new Exception($"Era para receber tamanho da transmissão, de apenas 4 bytes. Recebeu outra coisa, de tamanho {_bufferTmp.Length}.");

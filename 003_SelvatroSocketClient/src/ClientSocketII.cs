@@ -16,9 +16,9 @@ namespace Selvatro.SocketClient
 {
     /// <summary>
     /// Client for the communication service. It keeps one socket, frames requests, matches replies
-    /// to pending requests and reconnects after drops. Send and receive state live in shared fields
-    /// (_bufferToSend, _received, _concluido), so each step reads what the previous step left
-    /// there.
+    /// to pending requests and reconnects after drops. Receive state lives in shared fields
+    /// (_received, _concluido), so each step reads what the previous step left there; each send
+    /// frames its own buffer.
     /// </summary>
     public class ClientSocketII : EventBaseClass, IDisposable, ISocketClientService
     {
@@ -218,6 +218,12 @@ namespace Selvatro.SocketClient
                     firstTime = false;
                     _bufferTmp = new byte[4];
                     int bytesRead = await Socket!.ReceiveAsync(new ArraySegment<byte>(_bufferTmp), SocketFlags.None, cts.Token);
+                    // A header split across reads: the rest of its 4 bytes is read before the length is taken.
+                    while (bytesRead > 0 && bytesRead < 4)
+                    {
+                        int resto = await Socket.ReceiveAsync(new ArraySegment<byte>(_bufferTmp, bytesRead, 4 - bytesRead), SocketFlags.None, cts.Token);
+                        bytesRead = resto == 0 ? 0 : bytesRead + resto;
+                    }
                     if (bytesRead == 0)
                     {
                         break;
@@ -545,43 +551,45 @@ namespace Selvatro.SocketClient
             }
         }
 
-        private void AddSoOEoOSize()
+        private byte[] AddSoOEoOSize(byte[] dados)
         {
             // The outgoing frame is a 4-byte length, then SoO, payload and EoO. Example: a 4-byte
             // "ping" with 2-byte markers gives a length value of 8 and 12 bytes on the wire.
-            byte[] address = new byte[_bufferToSend.Length + SoO.Length + EoO.Length];
+            byte[] address = new byte[dados.Length + SoO.Length + EoO.Length];
             System.Buffer.BlockCopy(SoO, 0, address, 0, SoO.Length);
-            System.Buffer.BlockCopy(_bufferToSend, 0, address, SoO.Length, _bufferToSend.Length);
-            System.Buffer.BlockCopy(EoO, 0, address, SoO.Length + _bufferToSend.Length, EoO.Length);
+            System.Buffer.BlockCopy(dados, 0, address, SoO.Length, dados.Length);
+            System.Buffer.BlockCopy(EoO, 0, address, SoO.Length + dados.Length, EoO.Length);
 
             byte[] arraySize = new byte[4];
             // Adiciona o tamanho do Objeto no início
             arraySize = BitConverter.GetBytes(address.Length);
-            _bufferToSend = new byte[address.Length + 4];
-            Buffer.BlockCopy(arraySize, 0, _bufferToSend, 0, 4);
-            Buffer.BlockCopy(address, 0, _bufferToSend, 4, address.Length);
+            var quadro = new byte[address.Length + 4];
+            Buffer.BlockCopy(arraySize, 0, quadro, 0, 4);
+            Buffer.BlockCopy(address, 0, quadro, 4, address.Length);
+            return quadro;
         }
 
         /// <summary>
         /// Envia dados para pontos remotos
         /// </summary>
         /// <returns></returns>
-        private async Task SendAsync()
+        private async Task<bool> SendFrameAsync(byte[] dados)
         {
-            if (_bufferToSend == null || _bufferToSend.Length == 0) return;
+            if (dados == null || dados.Length == 0) return false;
 
-            // Wrapping replaces _bufferToSend in place, so the field must hold only the raw
-            // payload right before each call. Calling it twice would wrap the frame again.
-            AddSoOEoOSize();
+            // Framed into a buffer of its own, so a ping, pong or other send running meanwhile
+            // does not change what this one sends.
+            var quadro = AddSoOEoOSize(dados);
 
             if (Socket != null && Socket.IsSocketConnected())
             {
                 try
                 {
-                    int bytesSent = await Socket.SendAsync(new ArraySegment<byte>(_bufferToSend), SocketFlags.None);
+                    int bytesSent = await Socket.SendAsync(new ArraySegment<byte>(quadro), SocketFlags.None);
                     if (bytesSent > 0)
                     {
                         Message($"Enviados {bytesSent} bytes para o socket remoto.");
+                        return true;
                     }
                     else
                     {
@@ -601,6 +609,7 @@ namespace Selvatro.SocketClient
             {
                 Message("Soquete está desconectado!");
             }
+            return false;
         }
 
         private async Task<bool> SendAsync(byte[] data)
@@ -615,11 +624,8 @@ namespace Selvatro.SocketClient
                 Message("Socket desconectado");
                 return false;
             }
-            // A true result means the frame was handed to SendAsync, not that bytes went out.
-            // SendAsync only logs a closed socket or a send error.
-            BufferToSend = data;
-            await SendAsync();
-            return true;
+            // False when the socket is closed or the send fails.
+            return await SendFrameAsync(data);
         }
 
         /// <summary>
@@ -650,7 +656,8 @@ namespace Selvatro.SocketClient
                 });
                 integrador.Parametros = ps;
             }
-            await EnviarAsync(integrador);
+            // Null when the send failed, as EnviarAsync returns.
+            if (await EnviarAsync(integrador) == null) return null;
             return integrador;
         }
 
@@ -708,13 +715,11 @@ namespace Selvatro.SocketClient
 
         private async Task SendPing()
         {
-            _bufferToSend = Ping;
-            await SendAsync();
+            await SendFrameAsync(Ping);
         }
         private async Task SendPong()
         {
-            _bufferToSend = Pong;
-            await SendAsync();
+            await SendFrameAsync(Pong);
         }
         private async void TimerDisparo(object? sender, System.Timers.ElapsedEventArgs e)
         {
@@ -741,11 +746,11 @@ namespace Selvatro.SocketClient
                 ConnectionChanged?.Invoke(true);;
             }
         }
-        static bool tentandoReconectar = false;
+        bool tentandoReconectar = false;
         static bool _conectando = false;
         /// <summary>
-        /// The in-progress flag is static, so only one reconnect loop runs at a time across every
-        /// instance in the process. A call made while another loop runs returns at once.
+        /// Only one reconnect loop runs at a time for this instance; other instances reconnect on
+        /// their own. A call made while another loop runs returns at once.
         /// </summary>
         private async Task TentarReconectar()
         {
@@ -804,9 +809,10 @@ namespace Selvatro.SocketClient
             {
                 DualMode = true
             };
-            // WaitForReconnectInSeconds and MaxAttemptsToConnect must be set here, because .Value
-            // throws InvalidOperationException when either is null.
-            Socket.SetKeepAlive(_serverConfig.WaitForReconnectInSeconds.Value, _serverConfig.WaitForReconnectInSeconds.Value, _serverConfig.MaxAttemptsToConnect.Value);
+            // WaitForReconnectInSeconds must be set here, because .Value throws
+            // InvalidOperationException when it is null; MaxAttemptsToConnect falls back to 10, as
+            // in TentarReconectar.
+            Socket.SetKeepAlive(_serverConfig.WaitForReconnectInSeconds.Value, _serverConfig.WaitForReconnectInSeconds.Value, _serverConfig.MaxAttemptsToConnect ?? 10);
             Socket.SetSocketOption(SocketOptionLevel.IPv6, SocketOptionName.IPv6Only, false);
             _remoteEndPoint = null;
         }
@@ -917,6 +923,12 @@ namespace Selvatro.SocketClient
             {
                 if (disposing)
                 {
+                    // Ends the session as Desconecta does (the receive loop and reconnects stop)
+                    // and releases the timer, the socket and the cancellation source.
+                    cts.Cancel();
+                    _timer.Dispose();
+                    Socket?.Dispose();
+                    cts.Dispose();
                 }
                 disposedValue = true;
             }

@@ -285,7 +285,7 @@ public class SocketClientService : EventBaseClass, ISocketClientService
         return await SendData(obj, metodo, usuario,  msgEvent);
     }
 
-    private async Task<Integrador> SendData(object? obj, string metodo, Usuario? usuario, string msgEvent)
+    private async Task<Integrador?> SendData(object? obj, string metodo, Usuario? usuario, string msgEvent)
     {
         var integrador = new Integrador()
         {
@@ -311,8 +311,8 @@ public class SocketClientService : EventBaseClass, ISocketClientService
             );
             integrador.Parametros = ps;
         }
-        // Returned whether or not the send succeeded. Unlike EnviarAsync, this never yields null.
-        await SendDataAsync(integrador);
+        // Null when the send failed, as EnviarAsync returns.
+        if (!await SendDataAsync(integrador)) return null;
         return integrador;
     }
 

@@ -300,9 +300,8 @@ namespace Selvatro.SocketClient
                 integrador.Parametros = ps;
             }
 
-            // The result of EnviarAsync is discarded. The built message is returned whether or not
-            // it was sent.
-            await EnviarAsync(integrador);
+            // Null when the send failed, as EnviarAsync returns.
+            if (await EnviarAsync(integrador) == null) return null;
             return integrador;
         }
 

@@ -77,8 +77,8 @@ namespace Seldabex.Tools.Extensions
         public static Task<int> ReceiveAsync(this Socket socket, ArraySegment<byte> buffer, SocketFlags socketFlags, CancellationToken cancellationToken)
             => ComCancelamento(SocketTaskExtensions.ReceiveAsync(socket, buffer, socketFlags), null, cancellationToken);
 
-        public static Task<int> SendAsync(this Socket socket, byte[] buffer, SocketFlags socketFlags, CancellationToken cancellationToken)
-            => ComCancelamento(SocketTaskExtensions.SendAsync(socket, new ArraySegment<byte>(buffer), socketFlags), null, cancellationToken);
+        public static Task<int> SendAsync(this Socket socket, ArraySegment<byte> buffer, SocketFlags socketFlags, CancellationToken cancellationToken)
+            => ComCancelamento(SocketTaskExtensions.SendAsync(socket, buffer, socketFlags), null, cancellationToken);
 
         /// <summary>The task's result, or OperationCanceledException as soon as the token is cancelled.</summary>
         private static async Task<int> ComCancelamento(Task<int> tarefa, Socket fecharAoCancelar, CancellationToken cancellationToken)

@@ -63,8 +63,9 @@ namespace AlsaDex.Tests.Socket
             var partido = Quadro(a);
             var recebidos = await Recebe(tipo, async (stream, n) =>
             {
-                // The length alone, then the rest in two pieces; then two whole frames in one write.
-                foreach (var (inicio, fim) in new[] { (0, 4), (4, 30), (30, partido.Length) })
+                // The length in two pieces, then the rest in two pieces; then two whole frames in one write.
+                await Task.Delay(2000); // SocketClientService starts reading 1.5 s after connecting
+                foreach (var (inicio, fim) in new[] { (0, 2), (2, 4), (4, 30), (30, partido.Length) })
                 {
                     await stream.WriteAsync(partido, inicio, fim - inicio);
                     await Task.Delay(150);

@@ -50,6 +50,11 @@ namespace AlsaDex.Tests.Socket
             Assert.Equal(typeof(CLPPosicao).AssemblyQualifiedName, parametro.AssemblyQualifiedName);
             Assert.Equal(25, parametro.Valor.FromJson<CLPPosicao>().Valor);
             Assert.True(await Sessao.Espera(() => sessao.Recebidos.Any(r => r.ID == enviado.ID && r.Ok == true)));
+
+            // With the service down the send fails, and the caller is told so.
+            sessao.Servico.Stop();
+            Assert.True(await Sessao.Espera(() => !sessao.Cliente.Conectado));
+            Assert.Null(await sessao.Cliente.EnviarParaMetodo(posicao, "UltimoCLPData", null, null));
         }
 
         [Theory]
@@ -83,6 +88,35 @@ namespace AlsaDex.Tests.Socket
             Assert.True(await Sessao.Espera(() => sessao.Identificada != null && sessao.Cliente.Conectado, 10000));
             var enviado = await sessao.Cliente.EnviarAsync(Integrador.FromString("de volta"));
             Assert.True(await Sessao.Espera(() => sessao.Recebidos.Any(r => r.ID == enviado?.ID && r.Ok == true)));
+        }
+
+        [Fact]
+        public async Task ClientSocketII_DuasInstancias_CadaUmaReconecta()
+        {
+            using var primeira = await new Sessao(nameof(ClientSocketII)).Identifica();
+            using var segunda = await new Sessao(nameof(ClientSocketII)).Identifica();
+            foreach (var sessao in new[] { primeira, segunda })
+            {
+                sessao.Servico.Stop();
+                await Task.Delay(300);
+                sessao.Servico.Start();
+                Assert.True(await Sessao.Espera(() => sessao.Identificada != null && sessao.Cliente.Conectado, 10000));
+            }
+        }
+
+        [Fact]
+        public async Task ClientSocketII_SemMaxAttemptsConecta_DisposeFechaSemReconectar()
+        {
+            using var servico = new ServicoPlanta(0);
+            servico.Start();
+            var cliente = (ClientSocketII)Sessao.Cria(nameof(ClientSocketII), servico.Porta);
+            cliente.ServerConfig.MaxAttemptsToConnect = null;
+            cliente.ClientStart();
+            Assert.True(await Sessao.Espera(() => servico.Conexoes.Length == 1));
+            cliente.Dispose();
+            Assert.True(await Sessao.Espera(() => servico.Conexoes.Length == 0));
+            await Task.Delay(3000);
+            Assert.Empty(servico.Conexoes);
         }
 
         [Fact]
