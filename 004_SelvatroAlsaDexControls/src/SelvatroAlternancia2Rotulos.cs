@@ -41,10 +41,9 @@ namespace Selvatro.AlsaDex.Controls
             this.HandleCreated += MyToggleSwitch_HandleCreated;
             this.Resize += (o, e) =>
             {
-                // While the control is being moved or resized, user clicks on the toggle are
-                // allowed or blocked according to Moving, which overrides any AllowUserChange set
-                // earlier.
-                tglSelvatro.AllowUserChange = this.Moving;
+                // User clicks on the toggle are blocked while the control is being moved and
+                // allowed otherwise, which overrides any AllowUserChange set earlier.
+                tglSelvatro.AllowUserChange = !this.Moving;
             };
         }
 
@@ -150,6 +149,8 @@ namespace Selvatro.AlsaDex.Controls
             // The transition flag is cleared before subscribers run, so a handler reading
             // EmTransicao already sees false.
             EmTransicao = false;
+            // A click on the toggle recolours the labels, as setting Checked does.
+            ChangeLabelsColors();
             // The event is raised with this control as sender, not the inner toggle.
             CheckedChanged?.Invoke(this, e);
         }
@@ -183,16 +184,15 @@ namespace Selvatro.AlsaDex.Controls
             [param: AllowNull]
             set
             {
-                // Text is applied only once all three child handles exist; a value set earlier,
-                // for example from designer code before the handle is created, is dropped without
-                // error.
-                if (tglSelvatro == null || tglSelvatro.IsDisposed || !tglSelvatro.IsHandleCreated)
+                // Text is applied whenever the three child controls exist, also from designer code
+                // before the handles are created.
+                if (tglSelvatro == null || tglSelvatro.IsDisposed)
                     return;
 
-                if (leftLbl == null || leftLbl.IsDisposed || !leftLbl.IsHandleCreated)
+                if (leftLbl == null || leftLbl.IsDisposed)
                     return;
 
-                if (rightLbl == null || rightLbl.IsDisposed || !rightLbl.IsHandleCreated)
+                if (rightLbl == null || rightLbl.IsDisposed)
                     return;
 
                 leftLbl.Text = value;
@@ -211,13 +211,13 @@ namespace Selvatro.AlsaDex.Controls
             [param: AllowNull]
             set
             {
-                if (tglSelvatro == null || tglSelvatro.IsDisposed || !tglSelvatro.IsHandleCreated)
+                if (tglSelvatro == null || tglSelvatro.IsDisposed)
                     return;
 
-                if (leftLbl == null || leftLbl.IsDisposed || !leftLbl.IsHandleCreated)
+                if (leftLbl == null || leftLbl.IsDisposed)
                     return;
 
-                if (rightLbl == null || rightLbl.IsDisposed || !rightLbl.IsHandleCreated)
+                if (rightLbl == null || rightLbl.IsDisposed)
                     return;
 
                 rightLbl.Text = value;
@@ -268,9 +268,6 @@ namespace Selvatro.AlsaDex.Controls
                 }
 
                 leftLbl.Size = new Size(leftLabelSize, leftHeight);
-                // This overwrites the label text with its size string, so text set through
-                // TextLeft is replaced on every resize.
-                leftLbl.Text = leftLbl.Size.ToString();
 
                 if (leftLbl.HabilitaCalcularFonte)
                 {
@@ -282,11 +279,11 @@ namespace Selvatro.AlsaDex.Controls
                 leftLbl.Visible = false;
             }
 
-            // leftMargin is reused here as the right label's x position; it becomes 0, which hides
-            // the right label, unless the toggle extends past the right edge.
-            if ((leftMargin + tglSize.Width + this.Padding.Right) > this.Size.Width)
+            // leftMargin is reused here as the right label's x position, just right of the toggle;
+            // it becomes 0, which hides the right label, when the toggle reaches the right edge.
+            if ((leftMargin + tglSize.Width + this.Padding.Right) < this.Size.Width)
             {
-                leftMargin = this.Size.Width - tglSize.Width + this.Padding.Right;
+                leftMargin = leftMargin + tglSize.Width;
             }
             else
             {
@@ -305,9 +302,8 @@ namespace Selvatro.AlsaDex.Controls
                 }
 
                 rightLbl.Location = new Point(leftMargin, this.Padding.Top);
-                // The width and height arguments are passed as (leftHeight, leftLabelSize).
-                rightLbl.Size = new Size(leftHeight, leftLabelSize);
-                leftLbl.Text += "|" + rightLbl.Size.ToString();
+                // The same size as the left label.
+                rightLbl.Size = new Size(leftLabelSize, leftHeight);
 
                 if (rightLbl.HabilitaCalcularFonte)
                 {

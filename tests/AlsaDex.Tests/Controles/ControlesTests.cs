@@ -158,6 +158,29 @@ namespace AlsaDex.Tests.Controles
         }
 
         [Fact]
+        public void Alternancia2Rotulos_TextosLadoALado_CliqueRecolore()
+        {
+            NaJanela(() =>
+            {
+                using var form = new Form { ClientSize = new Size(400, 100) };
+                var chave = new SelvatroAlternancia2Rotulos { TextLeft = "Manual", TextRight = "Automático" };
+                form.Controls.Add(chave);
+                form.Show();
+                chave.Size = new Size(320, 40);
+                var (esquerda, direita, toggle) = (Campo<MyLabel>(chave, "leftLbl"), Campo<MyLabel>(chave, "rightLbl"), Campo<SelvatroCheckBox>(chave, "tglSelvatro"));
+                Assert.Equal(("Manual", "Automático"), (esquerda.Text, direita.Text));
+                Assert.True(direita.Visible);
+                Assert.Equal((new Size(133, 40), toggle.Right), (direita.Size, direita.Left));
+
+                // A left click as the window system sends it: button down, then up, inside the toggle.
+                foreach (int mensagem in new[] { 0x0201, 0x0202 })
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toggle, [Message.Create(toggle.Handle, mensagem, (IntPtr)(mensagem == 0x0201 ? 1 : 0), (IntPtr)(10 << 16 | 10))]);
+                Assert.True(chave.Checked);
+                Assert.Equal((Color.Black.ToArgb(), Color.FromArgb(164, 164, 164).ToArgb()), (direita.ForeColor.ToArgb(), esquerda.ForeColor.ToArgb()));
+            });
+        }
+
+        [Fact]
         public void MensagensEToasts_AparecemEOToastSomeSozinho()
         {
             using var planta = new Planta();
